@@ -1,0 +1,16 @@
+namespace Bravinex.eHealthPlatform.IK.Model.Enum
+{
+    /// <summary>
+    /// Status operacije: uspešno, neuspešno, uspešno z opozorilom
+    /// </summary>
+    public enum S11StatusOperacije
+    {
+        /// <summary>
+        /// OK is 0, the default for an unset status. Napaka means failure and Opozorilo means
+        /// success with a warning.
+        /// </summary>
+        OK,
+        Napaka,
+        Opozorilo
+    }
+}

@@ -1,0 +1,3 @@
+namespace Bravinex.eHealthPlatform.IK.ihService {
+    using System.Xml.Serialization;
+}

@@ -1,0 +1,15 @@
+namespace Bravinex.eHealthPlatform.IK.ihServices
+{
+    /// <remarks/>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:ezdravje/services:ihAdapter")]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.9221.0")]
+    public enum covidNotificationList {
+        
+        /// <remarks/>
+        toNotifyByOrg,
+        
+        /// <remarks/>
+        notifiedBySms,
+    }
+}

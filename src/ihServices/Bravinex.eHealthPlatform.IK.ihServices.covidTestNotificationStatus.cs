@@ -1,0 +1,42 @@
+namespace Bravinex.eHealthPlatform.IK.ihServices
+{
+    /// <remarks/>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:ezdravje/services:ihAdapter")]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.9221.0")]
+    public enum covidTestNotificationStatus {
+        
+        /// <remarks/>
+        unsent,
+        
+        /// <remarks/>
+        unconfirmed,
+        
+        /// <remarks/>
+        optout,
+        
+        /// <remarks/>
+        invalid,
+        
+        /// <remarks/>
+        locked,
+        
+        /// <remarks/>
+        notified,
+        
+        /// <remarks/>
+        expired,
+        
+        /// <remarks/>
+        testResultIndeterminate,
+        
+        /// <remarks/>
+        noMobileNumber,
+        
+        /// <remarks/>
+        invalidMobileNumber,
+        
+        /// <remarks/>
+        smsSendFailed,
+    }
+}
