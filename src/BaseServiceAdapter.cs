@@ -1,9 +1,8 @@
 using System;
-using Bravinex.eHealthPlatform.Connect.Core.Logging;
 using System.Reflection;
 using System.Net;
 using System.Security.Cryptography.X509Certificates;
-using Bravinex.eHealthPlatform.IK.Helpers.Execution;
+using static Bravinex.eHealthPlatform.IK.Helpers.Execution;
 using Bravinex.eHealthPlatform.IK.Services;
 
 namespace Bravinex.eHealthPlatform.IK

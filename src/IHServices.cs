@@ -4,10 +4,7 @@ using System.IO;
 using System.Reflection;
 using System.Runtime.InteropServices;
 
-using Bravinex.eHealthPlatform.IK.Konfiguracija.Config;
-using Bravinex.eHealthPlatform.IK.Izbira;
 using Bravinex.eHealthPlatform.IK.IKServer;
-using Bravinex.eHealthPlatform.IK.Knjiznice;
 using log4net;
 using Bravinex.eHealthPlatform.IK.Model;
 using Bravinex.eHealthPlatform.IK.Model.EHealthBase;

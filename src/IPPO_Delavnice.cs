@@ -6,7 +6,6 @@ using Bravinex.eHealthPlatform.IK.Model.EHealthBase;
 using Bravinex.eHealthPlatform.IK.Model.Enum;
 using Bravinex.eHealthPlatform.IK.VarnostnaShema;
 using Bravinex.eHealthPlatform.IK.Vmesniki;
-using Log4NetMediNet;
 using System;
 using System.Diagnostics;
 using System.IO;

@@ -93,7 +93,7 @@ namespace Bravinex.eHealthPlatform.IK
                 if (appender != null)
                 {
                     FileInfo fileInfo = new FileInfo(appender.File);
-                    appender.File = string.Format(logFolder + "\\{0}", fileInfo.Name);
+                    appender.File = Path.Combine(logFolder, fileInfo.Name);
 
                     appender.ActivateOptions();
                 }

@@ -49,7 +49,9 @@ namespace Bravinex.eHealthPlatform.IK.Helpers
 
                 IntPtr stringPtr = IntPtr.Zero;
 
-                RuntimeHelpers.ExecuteCodeWithGuaranteedCleanup(a =>
+                // A plain try/finally: Mono's ExecuteCodeWithGuaranteedCleanup never runs its code,
+                // which left the string all '\0'.
+                try
                 {
                     RuntimeHelpers.PrepareConstrainedRegions();
                     try
@@ -65,15 +67,14 @@ namespace Bravinex.eHealthPlatform.IK.Helpers
                     {
                         thisChars[i] = stringChars[i];
                     }
-                },
-                (a, exceptionThrown) =>
+                }
+                finally
                 {
                     if (stringPtr != IntPtr.Zero)
                     {
                         Marshal.ZeroFreeBSTR(stringPtr);
                     }
-                },
-                null);
+                }
             }
         }
 

@@ -14,7 +14,6 @@ using Bravinex.eHealthPlatform.IK.Model.Enum;
 using Bravinex.eHealthPlatform.IK.Model.Izjeme;
 using Bravinex.eHealthPlatform.IK.VarnostnaShema;
 using log4net;
-using EventHandler = Bravinex.eHealthPlatform.IK.Model.EHealthBase.EventHandler;
 
 namespace Bravinex.eHealthPlatform.IK.IKServer
 {
@@ -65,7 +64,7 @@ namespace Bravinex.eHealthPlatform.IK.IKServer
                 Log.InfoFormat("Izvajam prijavo na VS z uporabo {0} certifikata na PK.", virCertifikata);
             }
 
-            return Execution.ExecuteAndHandleErrors(() =>
+            return Execution.ExecuteAndHandleErrors<Odgovor>(() =>
             {
                 X509Certificate2 certificate = null;
                 if (GetCertificateFromPK(virCertifikata))

@@ -2,16 +2,12 @@ using Bravinex.eHealthPlatform.IK.Model;
 using Bravinex.eHealthPlatform.IK.Model.EHealthBase;
 using Bravinex.eHealthPlatform.IK.Model.Enum;
 using Bravinex.eHealthPlatform.IK.Model.IH;
-using Bravinex.eHealthPlatform.IK.Model.Internal;
-using Bravinex.eHealthPlatform.IK.Utils;
-using Bravinex.eHealthPlatform.Utils;
 using System;
 using System.Collections.Generic;
 using System.ServiceModel;
 using System.Security.Cryptography.X509Certificates;
 using System.Xml.Xsl;
 using Bravinex.eHealthPlatform.IK.Konfiguracija;
-using Bravinex.eHealthPlatform.IK.Utils.Validators;
 using System.Data.Common;
 using Microsoft.Win32;
 
@@ -254,5 +250,65 @@ namespace Bravinex.eHealthPlatform.IK.IKServer
         /// timestamps.
         /// </summary>
         GetDelavniceOdgovor GetDelavnice(string ckzRizddzIdIzv, string ckzRizddzIdLok, DateTime radDtmZacetek, DateTime radDtmZakljucek, bool mock);
+    }
+
+    /// <summary>
+    /// This contract serves CPACS: the shared login members plus ZagotoviSamlZeton, which hands
+    /// out a SAML token valid for at least the given number of seconds.
+    /// </summary>
+    [ServiceContract]
+    public interface IOperationsCpacs
+    {
+        [OperationContract]
+        void Configure(string configuration);
+
+        [OperationContract]
+        Odgovor Login(string b64EncodedCertPublicKey, S35VirCertifikata virCertifikata, Institucija institucija);
+
+        [OperationContract]
+        Odgovor Logout();
+
+        [OperationContract]
+        Institucija VrniInstitucijo();
+
+        [OperationContract]
+        string VrniIdBPI();
+
+        [OperationContract]
+        string VrniId();
+
+        [OperationContract]
+        string VrniNaziv();
+
+        [OperationContract]
+        bool IsFarmacevt();
+
+        [OperationContract]
+        bool IsSestraAdministrator();
+
+        [OperationContract]
+        List<string> VrniVloge();
+
+        [OperationContract]
+        S35VirCertifikata VrniVirCertifikata();
+
+        [OperationContract]
+        string GetClientCertificatePublicKey();
+
+        [OperationContract]
+        DateTime GetTokenExpirationDate();
+
+        bool HasInstitutionAuthorization(string idBPI);
+
+        [OperationContract]
+        bool IsAuthorized(string permission);
+
+        [OperationContract]
+        VrniStatusPrijaveOdgovor VrniStatusPrijave();
+
+        [OperationContract]
+        VrniStatusPrijaveSamlZetonOdgovor ZagotoviSamlZeton(int varnostnaRezervaSekunde);
+
+        string GetSamlToken(bool checkValidity);
     }
 }

@@ -4,14 +4,12 @@ using System.Linq;
 using System.Security.Cryptography.X509Certificates;
 using System.ServiceModel;
 using System.Text;
-using Bravinex.eHealthPlatform.IK.DigSig.Interface;
 using Bravinex.eHealthPlatform.IK.Helpers;
 using Bravinex.eHealthPlatform.IK.Konfiguracija;
 using Bravinex.eHealthPlatform.IK.Model;
 using Bravinex.eHealthPlatform.IK.Model.EHealthBase;
 using Bravinex.eHealthPlatform.IK.Model.Enum;
 using Bravinex.eHealthPlatform.IK.Model.Izjeme;
-using Bravinex.eHealthPlatform.IK.Model.NDP;
 using Bravinex.eHealthPlatform.IK.Model.Delavnice;
 using Bravinex.eHealthPlatform.IK.VarnostnaShema;
 
@@ -82,7 +80,7 @@ namespace Bravinex.eHealthPlatform.IK.IKServer
 
             // The third delegate runs first as a precondition, so a missing institution or empty
             // IdBPI fails before any card or network access.
-            return Execution.ExecuteAndHandleErrors(
+            return Execution.ExecuteAndHandleErrors<Odgovor>(
                 () =>
                 {
                     X509Certificate2 pkCert = null;
@@ -236,7 +234,7 @@ namespace Bravinex.eHealthPlatform.IK.IKServer
 		{
             Log.Info("Entering method...");
             Log.Debug(new object [] { ckzRizddzIdIzv, ckzRizddzIdLok, radDtmZacetek, radDtmZakljucek, mock});
-            return Execution.ExecuteAndHandleErrors(
+            return Execution.ExecuteAndHandleErrors<GetDelavniceOdgovor>(
                 () =>
 
 					// invoke spletne storitve

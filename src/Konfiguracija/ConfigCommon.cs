@@ -38,14 +38,14 @@ namespace Bravinex.eHealthPlatform.IK.Konfiguracija
                         switch (okolje)
                         {
                             case "Pilot":
-                                novaKonf = Helpers.IKConfig.GetConfig_Test();
+                                novaKonf = IKConfig.GetConfig_Test();
                                 break;
 
                             case "Produkcija":
-                                novaKonf = Helpers.IKConfig.GetConfig_Produkcija();
+                                novaKonf = IKConfig.GetConfig_Produkcija();
                                     break;
                             case "Test":
-                                novaKonf = Helpers.IKConfig.GetConfig_Test();
+                                novaKonf = IKConfig.GetConfig_Test();
                                 break;
 
                             default:
@@ -60,7 +60,7 @@ namespace Bravinex.eHealthPlatform.IK.Konfiguracija
                             // The built configuration is turned into XML and sent through the same
                             // Configure path as Konfiguriraj. Both entry points therefore share
                             // one parser.
-                            Helpers.IKConfig.Configure(Helpers.SerializationHelper.Serialize(novaKonf));
+                            IKConfig.Configure(Helpers.SerializationHelper.Serialize(novaKonf));
                             return true;
                         }
                     }
@@ -83,7 +83,7 @@ namespace Bravinex.eHealthPlatform.IK.Konfiguracija
                 {
                     // The XML is passed on unchecked. Any parse or validation failure comes from
                     // Configure and is handled by ExecuteAndHandleErrors.
-                    Helpers.IKConfig.Configure(konfiguracija);
+                    IKConfig.Configure(konfiguracija);
                     return true;
                 },
                 delegate(Object result, Odgovor odg) { },

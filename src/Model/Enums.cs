@@ -24,3 +24,19 @@ namespace Bravinex.eHealthPlatform.IK.Model
         Cpacs
     }
 }
+
+namespace Bravinex.eHealthPlatform.IK.Model
+{
+    /// <summary>
+    /// Logging level, kept in the configuration as an int. Logger maps 1 to Debug, 2 to Info, 3 to
+    /// Warn and 4 to Error; any other value logs everything.
+    /// </summary>
+    public enum NivoLogiranja
+    {
+        /// <summary>
+        /// Debug: also the requests and answers, which the service adapters write at Debug level.
+        /// </summary>
+        Zahtevki = 1,
+        Informativno = 2
+    }
+}

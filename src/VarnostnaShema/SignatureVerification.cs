@@ -3,7 +3,6 @@ using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Xml;
 using System.Reflection;
-using Bravinex.eHealthPlatform.Logging;
 using System.Linq;
 using System.Text;
 using System.Security.Cryptography.Xml;

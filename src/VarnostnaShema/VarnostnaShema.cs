@@ -14,7 +14,6 @@ using Bravinex.eHealthPlatform.IK.Konfiguracija;
 using System.ServiceModel;
 using System.Net.Security;
 using Bravinex.eHealthPlatform.IK.IKServer;
-using Bravinex.eHealthPlatform.IK.Konfiguracija.IKConfig;
 using VSMessage = Bravinex.eHealthPlatform.IK.Model.VSMessage;
 using System.ServiceModel.Channels;
 using System.Text.RegularExpressions;

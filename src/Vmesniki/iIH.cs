@@ -4,10 +4,11 @@ using Bravinex.eHealthPlatform.IK.Model.Enum;
 using System;
 using System.Runtime.InteropServices;
 using static Bravinex.eHealthPlatform.IK.VarnostnaShema.VarnostnaShema;
-using IH = Bravinex.eHealthPlatform.IK.Model.IH;
 
 namespace Bravinex.eHealthPlatform.IK.Vmesniki
 {
+    using IH = Bravinex.eHealthPlatform.IK.Model.IH;
+
     /// <summary>
     /// Razred, ki vzpostavi povezavo z IH
     /// </summary>

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Security.Cryptography.X509Certificates;
 using Org.BouncyCastle.X509;
+using X509Certificate = Org.BouncyCastle.X509.X509Certificate;
 using iTextSharp.text.pdf;
 using iTextSharp.text.pdf.security;
 using System.Security.Cryptography.Xml;
@@ -62,12 +63,12 @@ namespace calneLio
 
             // No CRL, OCSP or timestamp is embedded, and a zero size estimate leaves the signature
             // size to the library.
-            MakeSignature.SignDetached(appearance, signME, chain, null, null, null, 0, CryptoStandard.CMS);
+            MakeSignature.SignDetached(appearance, signME, chain, null, null, null, 0, CryptoStandard.Cms);
 
 
             // The signed bytes are copied out of the appearance's output stream before the stamper
             // is closed.
-            MemoryStream fileStream = new MemoryStream(((MemoryStream)appearance.Originalout).ToArray());
+            MemoryStream fileStream = new MemoryStream(signatureMemStream.ToArray());
             fileStream.Seek(0, SeekOrigin.Begin);
 
             pdfStamper.Close();
@@ -140,10 +141,10 @@ namespace calneLio
 
             appearance.Layer2Text = text;
 
-            MakeSignature.SignDetached(appearance, signME, chain, null, null, null, 0, CryptoStandard.CMS);
+            MakeSignature.SignDetached(appearance, signME, chain, null, null, null, 0, CryptoStandard.Cms);
 
 
-            MemoryStream fileStream = new MemoryStream(((MemoryStream)appearance.Originalout).ToArray());
+            MemoryStream fileStream = new MemoryStream(signatureMemStream.ToArray());
             fileStream.Seek(0, SeekOrigin.Begin);
 
             pdfStamper.Close();

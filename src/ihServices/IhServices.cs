@@ -6,7 +6,6 @@ using System.Reflection;
 using System.Xml.Serialization;
 using Bravinex.eHealthPlatform.IK.Model;
 using Bravinex.eHealthPlatform.IK.Services;
-using Bravinex.eHealthPlatform.IK.Util;
 using Bravinex.eHealthPlatform.IK.VarnostnaShema;
 using System.Web.Services;
 using System.ComponentModel;

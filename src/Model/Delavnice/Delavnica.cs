@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
-using ValtaTra.eHealthPlatform.IK.Model.Vmesniki.Napotnice;
+using Bravinex.eHealthPlatform.IK.Model.Vmesniki;
 
 
 namespace Bravinex.eHealthPlatform.IK.Model.Delavnice

@@ -11,6 +11,14 @@ namespace Bravinex.eHealthPlatform.IK.Model.Enum
         /// </summary>
         OK,
         Napaka,
-        Opozorilo
+        Opozorilo,
+        /// <summary>
+        /// The user cancelled the operation (for example the signature dialog).
+        /// </summary>
+        Preklicano,
+        /// <summary>
+        /// There is no security session: the user is not logged in.
+        /// </summary>
+        SejaNiVzpostavljena
     }
 }

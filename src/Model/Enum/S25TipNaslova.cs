@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using Bravinex.eHealthPlatform.IK.Model.Attributes;
-using Bravinex.eHealthPlatform.Utils;
 
 namespace Bravinex.eHealthPlatform.IK.Model.Enum
 {

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using Bravinex.eHealthPlatform.IK.Model.Attributes;
-using Bravinex.eHealthPlatform.Utils;
 
 namespace Bravinex.eHealthPlatform.IK.Model.Enum
 {

@@ -1,4 +1,3 @@
-using Bravinex.eHealthPlatform.Utils;
 using System.ComponentModel;
 
 namespace Bravinex.eHealthPlatform.IK.Model.Enum

@@ -4,8 +4,6 @@ using System.ServiceModel;
 using Bravinex.eHealthPlatform.IK.Model.Delavnice;
 using Bravinex.eHealthPlatform.IK.Model.Enum;
 using Bravinex.eHealthPlatform.IK.Model.IH;
-using Bravinex.eHealthPlatform.IK.Utils.Validators;
-using Bravinex.eHealthPlatform.Utils;
 
 namespace Bravinex.eHealthPlatform.IK.Model.Vmesniki
 {

@@ -8,8 +8,6 @@ namespace Bravinex.eHealthPlatform.IK.Services.CpacsService {
     using System.Security.Cryptography.X509Certificates;
     using System.Windows.Forms;
     using Services;
-    using Services.Services.IPPO_DelavniceService;
-    using Services.Services.CpacsService;
     using IKConfig = Bravinex.eHealthPlatform.IK.Konfiguracija.IKConfig;
 
     /// <remarks/>

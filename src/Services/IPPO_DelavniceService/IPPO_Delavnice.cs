@@ -8,7 +8,6 @@ namespace Bravinex.eHealthPlatform.IK.Services.IPPO_DelavniceService {
     using System.Security.Cryptography.X509Certificates;
     using System.Windows.Forms;
     using Services;
-    using Services.Services.IPPO_DelavniceService;
     using IKConfig = Bravinex.eHealthPlatform.IK.Konfiguracija.IKConfig;
     
     /// <remarks/>
