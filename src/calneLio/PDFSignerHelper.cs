@@ -135,9 +135,10 @@ namespace calneLio
             if (!string.IsNullOrEmpty(signReason)) text += Environment.NewLine + "Namen: " + signReason;
             if (!string.IsNullOrEmpty(signLocation)) text += Environment.NewLine + "Podpisano v: " + signLocation;
 
-            iTextSharp.text.Font myfont = new iTextSharp.text.Font();
+            iTextSharp.text.Font myfont = new iTextSharp.text.Font(BaseFont.CreateFont(BaseFont.HELVETICA, BaseFont.CP1250, BaseFont.NOT_EMBEDDED));
             myfont.Size = 6;
             appearance.Layer2Font = myfont;
+            appearance.Acro6Layers = true;
 
             appearance.Layer2Text = text;
 
