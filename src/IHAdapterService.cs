@@ -133,8 +133,8 @@ namespace Bravinex.eHealthPlatform.IK
                     )
                 );
             var result = ws.queryDocuments(mappedRequestContext, mappedPatientId, mappedFilter, pageSize);
-            // The raw service result is logged before mapping, so fields that the mapping drops
-            // still appear in the log.
+            // The raw service result is logged before mapping, so the log shows the answer as
+            // received.
             log($"RESULT", getArgs(result != null ? SerializationHelper.Serialize(result) : null));
             return mapxdsQueryDocumentsResult(result);
         }
@@ -493,7 +493,8 @@ namespace Bravinex.eHealthPlatform.IK
                     uniqueId = xdsDocumentMetadata.uniqueId,
                     version = xdsDocumentMetadata.version,
                     eventCodeList = mapCatalogCodes(xdsDocumentMetadata.eventCodeList),
-                    referralUniqueId = xdsDocumentMetadata.referralUniqueId
+                    referralUniqueId = xdsDocumentMetadata.referralUniqueId,
+                    accessType = (accessType)xdsDocumentMetadata.accessType
                 };
         }
 
@@ -717,6 +718,7 @@ namespace Bravinex.eHealthPlatform.IK
                     practiceSettingCode = mapCatalogCodeToMy(xdm.practiceSettingCode),
                     repositoryUniqueId = xdm.repositoryUniqueId,
                     serviceStartTime = mapDateTimeToMy(xdm.serviceStartTime),                    
+                    serviceStopTime = mapDateTimeToMy(xdm.serviceStopTime),
                     size = xdm.size,
                     sourcePatientId = xdm.sourcePatientId,
                     status = mapStatusToMy(xdm.status),
@@ -726,7 +728,9 @@ namespace Bravinex.eHealthPlatform.IK
                     uniqueId = xdm.uniqueId,
                     version = xdm.version,
                     relationsSummary = mapRelationsSummaryToMY(xdm.relationsSummary),
-                    accessType= mapAccessTypeToMy(xdm.accessType)
+                    accessType= mapAccessTypeToMy(xdm.accessType),
+                    eventCodeList = mapCatalogCodesToMy(xdm.eventCodeList),
+                    referralUniqueId = xdm.referralUniqueId
                 };
         }
 

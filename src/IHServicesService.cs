@@ -385,11 +385,13 @@ namespace Bravinex.eHealthPlatform.IK
             return new IhModel.requestContext
             {
                 apiVersion = requestContext.apiVersion,
+                apiVersionSpecified = true,
                 application = mapApplication(requestContext.application),
                 organization = mapOrganization(requestContext.organization),
                 user = mapUser(requestContext.user),
                 languageCode = requestContext.languageCode,
-                practiceSetting = mapCatalogCode(requestContext.practiceSetting)
+                practiceSetting = mapCatalogCode(requestContext.practiceSetting),
+                careTeamId = mapCatalogCode(requestContext.careTeamId)
             };
         }
 

@@ -1530,7 +1530,7 @@ namespace Bravinex.eHealthPlatform.IK.VarnostnaShema
         private static void SetupAnnouncementServiceUrl(Bravinex.eHealthPlatform.IK.Konfiguracija.Konfiguracija konfiguracija)
         {
             // The URL is built from the matched list entry, not from the host part of the STS URL.
-            // When no list matches, the proxy keeps its previous URL.
+            // When no list matches, the proxy takes the URL of its setting again.
             string productionAnnouncementSrv = ProductionUrls.FirstOrDefault(s => vsSTSUrl.ToLower().Contains(s));
             if (productionAnnouncementSrv != null)
             {
@@ -1552,6 +1552,10 @@ namespace Bravinex.eHealthPlatform.IK.VarnostnaShema
                     {
                         // euez-test.ezdrav.si, storitve-test.ezdrav.si
                         announcementServiceProxy.Url = string.Format("https://{0}/VS.webservices/services/announcements", developmentAnnouncementSrv);
+                    }
+                    else
+                    {
+                        announcementServiceProxy.Url = Bravinex.eHealthPlatform.IK.Properties.Settings.Default.IKLib_MessagesService_messagesService;
                     }
                 }
             }

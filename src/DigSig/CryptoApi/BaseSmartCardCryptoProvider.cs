@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
+using System.Text;
 using Bravinex.eHealthPlatform.IK.DigSig.PinCaching;
 using Bravinex.eHealthPlatform.IK.Model.Enum;
 using Org.BouncyCastle.Asn1;
@@ -10,14 +13,29 @@ using CertificatePolicies = Org.BouncyCastle.Asn1.X509.CertificatePolicies;
 namespace Bravinex.eHealthPlatform.IK.DigSig.CryptoApi
 {
     /// <summary>
-    /// Reads the certificates of the professional smart card. The card's certificates reach the
-    /// user's personal store through the card's CryptoAPI provider, so a card certificate is one
-    /// whose private key lives in a hardware or removable key container.
+    /// Reads the certificates of the professional smart card through the smart card crypto
+    /// provider (CryptoAPI): each key container on the card holds a key pair with its certificate.
     /// </summary>
     [System.Runtime.InteropServices.ComVisible(false)]
     public static class BaseSmartCardCryptoProvider
     {
         private static readonly log4net.ILog Log = Logger.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
+
+        /// <summary>
+        /// The Windows smart card provider; it reaches every card that has a minidriver.
+        /// </summary>
+        private const string ProviderName = "Microsoft Base Smart Card Crypto Provider";
+
+        private const uint PROV_RSA_FULL = 1;
+        private const uint CRYPT_VERIFYCONTEXT = 0xF0000000;
+        private const uint CRYPT_SILENT = 0x40;
+        private const uint PP_ENUMCONTAINERS = 2;
+        private const uint CRYPT_FIRST = 1;
+        private const uint CRYPT_NEXT = 2;
+        private const uint CRYPT_FQCN = 0x10;
+        private const uint AT_KEYEXCHANGE = 1;
+        private const uint AT_SIGNATURE = 2;
+        private const uint KP_CERTIFICATE = 26;
 
         /// <summary>
         /// qcStatements certificate extension (RFC 3739), carried by qualified certificates.
@@ -33,9 +51,9 @@ namespace Bravinex.eHealthPlatform.IK.DigSig.CryptoApi
         private static readonly string[] QualifiedPolicyOids = { "0.4.0.1456.1.1", "0.4.0.1456.1.2", "0.4.0.194112.1.0", "0.4.0.194112.1.2" };
 
         /// <summary>
-        /// Returns the valid card certificate with a private key of the requested kind: qualified
-        /// for KDP, non-qualified for NDP. Null when no such certificate is found (no card, no
-        /// reader, or a source that is not on the card).
+        /// Returns the valid card certificate of the requested kind, qualified for KDP and
+        /// non-qualified for NDP, with its private key on the card. Null when no such certificate
+        /// is found (no card, no reader, or a source that is not on the card).
         /// </summary>
         public static X509Certificate2 GetCertificate(S35VirCertifikata certificateSource)
         {
@@ -46,25 +64,23 @@ namespace Bravinex.eHealthPlatform.IK.DigSig.CryptoApi
 
             bool qualified = certificateSource == S35VirCertifikata.KDP;
 
-            X509Store store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
-            store.Open(OpenFlags.ReadOnly);
-
-            try
+            foreach (string container in GetContainers())
             {
-                X509Certificate2Collection valid = store.Certificates.Find(X509FindType.FindByTimeValid, DateTime.Now, false);
-
-                foreach (X509Certificate2 cert in valid)
+                foreach (uint keySpec in new[] { AT_KEYEXCHANGE, AT_SIGNATURE })
                 {
-                    if (IsOnSmartCard(cert) && IsQualified(cert) == qualified)
+                    X509Certificate2 cert = ReadCertificate(container, keySpec);
+                    if (cert != null && cert.NotBefore <= DateTime.Now && DateTime.Now <= cert.NotAfter && IsQualified(cert) == qualified)
                     {
+                        // The key stays on the card; the provider asks for the PIN when it is used.
+                        RSACryptoServiceProvider key = new RSACryptoServiceProvider(new CspParameters((int)PROV_RSA_FULL, ProviderName, container)
+                        {
+                            KeyNumber = (int)keySpec,
+                            Flags = CspProviderFlags.UseExistingKey
+                        });
                         Log.Debug("Smart card certificate found: " + cert.Subject);
-                        return cert;
+                        return cert.CopyWithPrivateKey(key);
                     }
                 }
-            }
-            finally
-            {
-                store.Close();
             }
 
             Log.Debug("No " + certificateSource + " certificate found on a smart card.");
@@ -72,31 +88,91 @@ namespace Bravinex.eHealthPlatform.IK.DigSig.CryptoApi
         }
 
         /// <summary>
-        /// True when the certificate's private key is held by a hardware or removable key
-        /// container, as the keys of a smart card are.
+        /// Fully qualified names (\\.\reader\container) of the key containers on the cards in the
+        /// readers; none when there is no reader or card.
         /// </summary>
-        private static bool IsOnSmartCard(X509Certificate2 cert)
+        private static List<string> GetContainers()
         {
+            List<string> containers = new List<string>();
+
+            IntPtr hProv;
+            if (!NativeMethods.CryptAcquireContext(out hProv, null, ProviderName, PROV_RSA_FULL, CRYPT_VERIFYCONTEXT | CRYPT_SILENT))
+            {
+                Log.Debug("No smart card found (0x" + Marshal.GetLastWin32Error().ToString("X8") + ").");
+                return containers;
+            }
+
             try
             {
-                if (!cert.HasPrivateKey)
+                uint size = 0;
+                if (!NativeMethods.CryptGetProvParam(hProv, PP_ENUMCONTAINERS, null, ref size, CRYPT_FIRST | CRYPT_FQCN))
                 {
-                    return false;
+                    return containers;
                 }
 
-                ICspAsymmetricAlgorithm key = cert.PrivateKey as ICspAsymmetricAlgorithm;
+                byte[] name = new byte[size];
+                uint flags = CRYPT_FIRST | CRYPT_FQCN;
+                uint length = size;
+                while (NativeMethods.CryptGetProvParam(hProv, PP_ENUMCONTAINERS, name, ref length, flags))
+                {
+                    int end = Array.IndexOf(name, (byte)0);
+                    containers.Add(Encoding.Default.GetString(name, 0, end < 0 ? (int)length : end));
+                    flags = CRYPT_NEXT | CRYPT_FQCN;
+                    length = size;
+                }
+            }
+            finally
+            {
+                NativeMethods.CryptReleaseContext(hProv, 0);
+            }
 
-                return key != null && (key.CspKeyContainerInfo.HardwareDevice || key.CspKeyContainerInfo.Removable);
-            }
-            catch (CryptographicException)
+            return containers;
+        }
+
+        /// <summary>
+        /// The certificate stored with the container's key of the given kind; null when the
+        /// container has no such key or certificate.
+        /// </summary>
+        private static X509Certificate2 ReadCertificate(string container, uint keySpec)
+        {
+            IntPtr hProv;
+            if (!NativeMethods.CryptAcquireContext(out hProv, container, ProviderName, PROV_RSA_FULL, CRYPT_SILENT))
             {
-                // The key container cannot be opened (card removed, unsupported provider).
-                return false;
+                return null;
             }
-            catch (NotSupportedException)
+
+            try
             {
-                // A key algorithm that PrivateKey does not expose (not a card RSA key).
-                return false;
+                IntPtr hKey;
+                if (!NativeMethods.CryptGetUserKey(hProv, keySpec, out hKey))
+                {
+                    return null;
+                }
+
+                try
+                {
+                    uint size = 0;
+                    if (!NativeMethods.CryptGetKeyParam(hKey, KP_CERTIFICATE, null, ref size, 0))
+                    {
+                        return null;
+                    }
+
+                    byte[] certificate = new byte[size];
+                    if (!NativeMethods.CryptGetKeyParam(hKey, KP_CERTIFICATE, certificate, ref size, 0))
+                    {
+                        return null;
+                    }
+
+                    return new X509Certificate2(certificate);
+                }
+                finally
+                {
+                    NativeMethods.CryptDestroyKey(hKey);
+                }
+            }
+            finally
+            {
+                NativeMethods.CryptReleaseContext(hProv, 0);
             }
         }
 
