@@ -4,6 +4,7 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 bash stubs/setup.sh
+bash stubs/stop.sh   # a fresh start: the stand-ins keep their state in memory
 bash stubs/start.sh
 trap 'bash stubs/stop.sh' EXIT
 xvfb-run -a dotnet test tests/Bravinex.eHealthPlatform.IK.Tests.csproj

@@ -97,7 +97,7 @@ namespace Bravinex.eHealthPlatform.IK.IKServer
                 // sign-in stops with code UserMessagesNotHandled.
                 if (!HandleUserMessages(b64EncodedCertPublicKey, certificate))
                 {
-                    throw new SplosnaIzjema("Pred nadaljevanjem je potrebno potrditi vsa sporočila.", "UserMessagesNotHandled");
+                    throw new SplosnaIzjema("Pred nadaljevanjem je potrebno potrditi vsa sporočila.", "UserMessagesNotHandled", null);
                 }
 
                 try

@@ -567,9 +567,9 @@ namespace Bravinex.eHealthPlatform.IK.IKServer
 						{
 							if (r.body.result != null)
 							{
-								// delavnicaList and each udelezenecList are not null-checked, so a
-								// result without them throws here.
-								foreach (delavnica d in r.body.result.delavnicaList.delavnica)
+								// An empty delavnicaList gives an empty list. A missing delavnicaList or
+								// udelezenecList is not null-checked, so a result without them throws here.
+								foreach (delavnica d in r.body.result.delavnicaList.delavnica ?? new delavnica[0])
 								{
 									List<Udelezenec> seznamUdelezencev = new List<Udelezenec>();
 									// Participants are copied field by field, and each *Specified
@@ -583,6 +583,7 @@ namespace Bravinex.eHealthPlatform.IK.IKServer
 											Priimek = u.priimek,
 											DatumRojstva = u.datumRojstva,
 											DatumRojstvaDolocen = u.datumRojstvaSpecified,
+											Emso = u.emso,
 											Kzz = u.kzz,
 											PonovljenoSrecanje = u.ponovljenoSrecanje
 										});

@@ -39,7 +39,6 @@ namespace Bravinex.eHealthPlatform.IK.MessagesService {
 
             Log.Debug("SP.E1C = " + (result as System.Net.HttpWebRequest).ServicePoint.Expect100Continue);
 
-            (result as System.Net.HttpWebRequest).ServicePoint.MaxIdleTime = 0;
             (result as System.Net.HttpWebRequest).KeepAlive = false;
 
             return result;
