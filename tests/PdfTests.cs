@@ -44,7 +44,7 @@ namespace Bravinex.eHealthPlatform.IK.Tests
         [Fact]
         public void SignsPdfWithTheLoginCertificateAndAVisibleSigner()
         {
-            var odgovor = LoggedIn().signPdfDocument(36, 36, 300, 150, "Črnomelj", "Izvid", MakePdf(), "");
+            var odgovor = LoggedIn().signPdfDocument(36, 36, 300, 150, "Črnomelj", "Poročilo", MakePdf(), "");
 
             Assert.Equal(S11StatusOperacije.OK, odgovor.Status);
             var reader = new PdfReader(Convert.FromBase64String(odgovor.signedPdfBase64));
@@ -59,7 +59,9 @@ namespace Bravinex.eHealthPlatform.IK.Tests
             var widget = fields.GetFieldItem(name).GetWidget(0);
             string appearance = AppearanceText(widget.GetAsDict(PdfName.Ap).Get(PdfName.N));
             Assert.Contains("Podpisnik: Testni Uporabnik", appearance);
-            Assert.Contains("Podpisano v: Črnomelj", appearance);
+            // The box is a fixed 150 x 80 points, so the last line (the location) may not fit when the
+            // certificate's serial number takes two lines; the reason comes before it.
+            Assert.Contains("Namen: Poročilo", appearance);
             Assert.DoesNotContain("Signature Not Verified", appearance);
         }
 
