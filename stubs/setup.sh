@@ -46,8 +46,18 @@ cert user "/C=SI/O=StandIns/CN=Testni Uporabnik" "basicConstraints=critical,CA:F
 cert other "/C=SI/O=StandIns/CN=Neznani Uporabnik" "basicConstraints=critical,CA:FALSE" \
     "keyUsage=critical,digitalSignature,nonRepudiation" "extendedKeyUsage=clientAuth,emailProtection"
 
-# Trust the server certificate for this HOME's Mono.
+# Trust the server certificate for this HOME's Mono. An earlier stand-in server certificate has the
+# same subject, and so the same file name in the BTLS store, which cert-sync then leaves as it is.
+rm -rf "$HOME/.config/.mono/new-certs/Trust"
 cert-sync --quiet --user "$OUT/server.crt" >/dev/null
+
+# Stand-in user certificates of earlier setups (same subject, other key) leave CurrentUser\My.
+for f in "$HOME"/.config/.mono/certs/My/*.cer; do
+    if [ -f "$f" ] && openssl x509 -inform DER -in "$f" -noout -subject | grep -q "O = StandIns" &&
+        ! cmp -s <(openssl x509 -inform DER -in "$f") "$OUT/user.crt"; then
+        rm -f "$f"
+    fi
+done
 
 # The user's certificate with its key in CurrentUser\My (X509Store.Add from code wouldn't link the key).
 serial=$(openssl x509 -in "$OUT/user.crt" -noout -serial | sed 's/.*=//')

@@ -98,7 +98,7 @@ namespace Bravinex.eHealthPlatform.IK.Tests
         static Task Answer(string issuedTo) => Task.Run(() =>
         {
             Form dialog = null;
-            for (int i = 0; i < 300 && (dialog = Application.OpenForms.Cast<Form>().FirstOrDefault()) == null; i++)
+            for (int i = 0; i < 300 && (dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.IsHandleCreated)) == null; i++)
             {
                 Thread.Sleep(100);
             }
