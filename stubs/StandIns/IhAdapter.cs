@@ -111,26 +111,9 @@ namespace StandIns
             ns.AddNamespace("s", Sts.Soap12);
             ns.AddNamespace("wsse", "http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-wssecurity-secext-1.0.xsd");
             ns.AddNamespace("saml", "urn:oasis:names:tc:SAML:2.0:assertion");
-            ns.AddNamespace("ds", SignedXml.XmlDsigNamespaceUrl);
             if (!(doc.SelectSingleNode("/s:Envelope/s:Header/wsse:Security/saml:Assertion", ns) is XmlElement assertion))
                 return "Missing security header (wsse:Security with a saml:Assertion).";
-            var signature = assertion.SelectSingleNode("ds:Signature", ns) as XmlElement;
-            var signedXml = new SignedXml(doc);
-            try
-            {
-                signedXml.LoadXml(signature);
-                if (((Reference)signedXml.SignedInfo.References[0]).Uri != "#" + assertion.GetAttribute("ID") ||
-                    !signedXml.CheckSignature(Program.ServerCertificate, true))
-                    return "The security token's signature is not valid.";
-            }
-            catch (Exception e) when (e is CryptographicException || e is ArgumentNullException)
-            {
-                return "The security token's signature is not valid: " + e.Message;
-            }
-            var notOnOrAfter = assertion.SelectSingleNode("saml:Conditions/@NotOnOrAfter", ns)?.Value;
-            if (notOnOrAfter == null || DateTime.Parse(notOnOrAfter, CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal) <= DateTime.UtcNow)
-                return "The security token has expired.";
-            return null;
+            return Sts.AssertionError(assertion);
         }
 
         public static string Patient(XElement patientId) =>

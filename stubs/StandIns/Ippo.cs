@@ -50,15 +50,7 @@ namespace StandIns
                 var doc = new XmlDocument { PreserveWhitespace = true };
                 doc.LoadXml(Encoding.UTF8.GetString(Convert.FromBase64String(authorization.Substring(7))));
                 var assertion = (XmlElement)doc.GetElementsByTagName("Assertion", "urn:oasis:names:tc:SAML:2.0:assertion")[0];
-                var signedXml = new SignedXml(doc);
-                signedXml.LoadXml((XmlElement)assertion.GetElementsByTagName("Signature", SignedXml.XmlDsigNamespaceUrl)[0]);
-                if (((Reference)signedXml.SignedInfo.References[0]).Uri != "#" + assertion.GetAttribute("ID") ||
-                    !signedXml.CheckSignature(Program.ServerCertificate, true))
-                    return "Podpis žetona ni veljaven.";
-                var conditions = (XmlElement)assertion.GetElementsByTagName("Conditions", assertion.NamespaceURI)[0];
-                if (DateTime.Parse(conditions.GetAttribute("NotOnOrAfter"), CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal) <= DateTime.UtcNow)
-                    return "Žeton je potekel.";
-                return null;
+                return Sts.AssertionError(assertion);
             }
             catch (Exception e)
             {

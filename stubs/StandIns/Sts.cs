@@ -147,6 +147,28 @@ namespace StandIns
             return new Response { Status = 500, ContentType = ContentType(soap), Body = envelope.ToString(SaveOptions.DisableFormatting) };
         }
 
+        /// <summary>Why an assertion is not one this STS signed, or has expired; null when it is valid.</summary>
+        public static string AssertionError(XmlElement assertion)
+        {
+            try
+            {
+                var signedXml = new SignedXml(assertion.OwnerDocument);
+                signedXml.LoadXml((XmlElement)assertion.GetElementsByTagName("Signature", SignedXml.XmlDsigNamespaceUrl)[0]);
+                if (((Reference)signedXml.SignedInfo.References[0]).Uri != "#" + assertion.GetAttribute("ID") ||
+                    !signedXml.CheckSignature(Program.ServerCertificate, true))
+                    return "Podpis žetona ni veljaven.";
+            }
+            catch (Exception e) when (e is System.Security.Cryptography.CryptographicException || e is ArgumentNullException)
+            {
+                return "Podpis žetona ni veljaven: " + e.Message;
+            }
+            var conditions = (XmlElement)assertion.GetElementsByTagName("Conditions", assertion.NamespaceURI)[0];
+            if (conditions == null || DateTime.Parse(conditions.GetAttribute("NotOnOrAfter"), System.Globalization.CultureInfo.InvariantCulture,
+                    System.Globalization.DateTimeStyles.AdjustToUniversal) <= DateTime.UtcNow)
+                return "Žeton je potekel.";
+            return null;
+        }
+
         private static string ContentType(string soap) => soap == Soap12 ? "application/soap+xml; charset=utf-8" : "text/xml; charset=utf-8";
 
         private static string Time(DateTime utc) => utc.ToString("yyyy-MM-dd'T'HH:mm:ss.fff'Z'");
