@@ -53,14 +53,14 @@ namespace Bravinex.eHealthPlatform.IK.Tests
                 Assert.True(status.JePrijavljen);
                 Assert.Equal(Convert.ToBase64String(cardCertificate.RawData), status.B64EncodedClientCert);
                 Assert.Equal(S35VirCertifikata.KDP, status.VirCertifikata);
-                Assert.True(InUserStore(cardCertificate));
+                Assert.True(InStore(StoreName.My, cardCertificate));
             }
             finally
             {
                 ih.Logout();
                 InsertCard(null, null);
                 ih.Konfiguriraj(Konfiguracija(registerCardCertificate: false));
-                RemoveFromUserStore(cardCertificate);
+                Change(StoreName.My, store => store.Remove(cardCertificate));
                 Directory.Delete(Path.GetDirectoryName(card), true);
             }
         }
@@ -88,6 +88,76 @@ namespace Bravinex.eHealthPlatform.IK.Tests
             {
                 ih.Logout();
                 InsertCard(null, null);
+            }
+        }
+
+        [Fact]
+        public async Task LoginWithACardOfAZzzsCaInstallsTheZzzsRootsOnceTheUserConfirmsTheNotice()
+        {
+            // A card issued by a CA named ZZZS-CA, which the chain builder finds in CurrentUser\CA.
+            string dir = Path.Combine(Path.GetTempPath(), "ik-card-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            OpenSsl($"req -x509 -newkey rsa:2048 -nodes -sha256 -days 30 -subj \"/C=SI/O=StandIns/CN=ZZZS-CA\" " +
+                    $"-addext basicConstraints=critical,CA:TRUE -keyout {dir}/ca.key -out {dir}/ca.crt");
+            OpenSsl($"req -newkey rsa:2048 -nodes -subj \"/C=SI/O=StandIns/CN=Testni Zdravnik\" -keyout {dir}/card.key -out {dir}/card.csr");
+            OpenSsl($"x509 -req -in {dir}/card.csr -CA {dir}/ca.crt -CAkey {dir}/ca.key -CAcreateserial -days 30 -sha256 -out {dir}/card.crt");
+            OpenSsl($"pkcs12 -export -in {dir}/card.crt -inkey {dir}/card.key -out {dir}/card.pfx -passout pass:card " +
+                    "-keypbe PBE-SHA1-3DES -certpbe PBE-SHA1-3DES -macalg sha1");
+            var ca = new X509Certificate2($"{dir}/ca.crt");
+            var roots = new[] { "ZZZS_CA", "ZZZS_CA_G2" }.Select(name => new X509Certificate2(Resource(name + ".cer"))).ToArray();
+            var ih = new IH();
+            try
+            {
+                Change(StoreName.CertificateAuthority, store => store.Add(ca));
+                InsertCard($"{dir}/card.pfx", "card");
+                ih.Konfiguriraj(StandIn.Konfiguracija());
+
+                Task<string> notice = Confirm();
+                var login = ih.Login(null, S35VirCertifikata.NDP, StandIn.Institution);
+                Assert.Equal("Namestitev korenskega digitalnega potrdila", await notice);
+                Assert.Equal(S11StatusOperacije.OK, login.Status);
+                Assert.All(roots, root => Assert.True(InStore(StoreName.Root, root)));
+            }
+            finally
+            {
+                ih.Logout();
+                InsertCard(null, null);
+                Change(StoreName.CertificateAuthority, store => store.Remove(ca));
+                Change(StoreName.Root, store => Array.ForEach(roots, store.Remove));
+                Directory.Delete(dir, true);
+            }
+        }
+
+        /// <summary>Presses OK in the message box that opens next; answers its title.</summary>
+        static Task<string> Confirm() => Task.Run(() =>
+        {
+            Form box = null;
+            for (int i = 0; i < 300 && (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.IsHandleCreated)) == null; i++)
+            {
+                Thread.Sleep(100);
+            }
+            box.Invoke((Action)box.Controls.OfType<Button>().Single().PerformClick);
+            return box.Text;
+        });
+
+        static string Resource(string file, [CallerFilePath] string source = null) =>
+            Path.Combine(Path.GetDirectoryName(source), "..", "src", "Properties", "Resources", file);
+
+        static void Change(StoreName name, Action<X509Store> change)
+        {
+            using (var store = new X509Store(name, StoreLocation.CurrentUser))
+            {
+                store.Open(OpenFlags.ReadWrite);
+                change(store);
+            }
+        }
+
+        static bool InStore(StoreName name, X509Certificate2 certificate)
+        {
+            using (var store = new X509Store(name, StoreLocation.CurrentUser))
+            {
+                store.Open(OpenFlags.ReadOnly);
+                return store.Certificates.Find(X509FindType.FindByThumbprint, certificate.Thumbprint, false).Count == 1;
             }
         }
 
@@ -146,24 +216,6 @@ namespace Bravinex.eHealthPlatform.IK.Tests
                 string error = openssl.StandardError.ReadToEnd();
                 openssl.WaitForExit();
                 Assert.True(openssl.ExitCode == 0, error);
-            }
-        }
-
-        static bool InUserStore(X509Certificate2 certificate)
-        {
-            using (var store = new X509Store(StoreName.My, StoreLocation.CurrentUser))
-            {
-                store.Open(OpenFlags.ReadOnly);
-                return store.Certificates.Find(X509FindType.FindByThumbprint, certificate.Thumbprint, false).Count == 1;
-            }
-        }
-
-        static void RemoveFromUserStore(X509Certificate2 certificate)
-        {
-            using (var store = new X509Store(StoreName.My, StoreLocation.CurrentUser))
-            {
-                store.Open(OpenFlags.ReadWrite);
-                store.Remove(certificate);
             }
         }
     }
