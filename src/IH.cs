@@ -16,6 +16,10 @@ namespace Bravinex.eHealthPlatform.IK
         private readonly bool testMode;
         private readonly VarnostnaShema.IVarnostnaShema varnostnaShema;
         private readonly IIHAdapterService ihAdapter;
+        /// <summary>
+        /// Answers the remote session's requests from Login until Logout (remote work).
+        /// </summary>
+        private OperationsFolderServer folderServer;
         private static readonly log4net.ILog Log = Logger.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
         /// <summary>
@@ -150,7 +154,11 @@ namespace Bravinex.eHealthPlatform.IK
         {
             // A new operations proxy is obtained on every call, so per-call state is kept only in
             // varnostnaShema and ihAdapter, which are shared by all calls on this instance.
-            return OperationsFactory.GetOperationsProxy(varnostnaShema, ihAdapter).Login(b64EncodedCertPublicKey, virCertifikata, institucija);
+            IOperationsIH operations = OperationsFactory.GetOperationsProxy(varnostnaShema, ihAdapter);
+            Model.Odgovor odgovor = operations.Login(b64EncodedCertPublicKey, virCertifikata, institucija);
+            folderServer?.Dispose();
+            folderServer = OperationsFolderServer.Start(Model.Application.IH, operations, odgovor);
+            return odgovor;
         }
 
         /// <summary>
@@ -159,6 +167,7 @@ namespace Bravinex.eHealthPlatform.IK
         /// <returns>Status izvedbe</returns>
         public Model.Odgovor Logout()
         {
+            folderServer?.Dispose();
             return OperationsFactory.GetOperationsProxy(varnostnaShema, ihAdapter).Logout();
         }
 

@@ -29,6 +29,10 @@ namespace Bravinex.eHealthPlatform.IK
         private readonly bool testMode;
         private readonly IVarnostnaShema varnostnaShema;
         private readonly IIHServicesService ihServices;
+        /// <summary>
+        /// Answers the remote session's requests from Login until Logout (remote work).
+        /// </summary>
+        private OperationsFolderServer folderServer;
 
         private static readonly ILog Log = Logger.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
@@ -137,11 +141,16 @@ namespace Bravinex.eHealthPlatform.IK
 
         public Odgovor Login(String b64EncodedCertPublicKey, S35VirCertifikata virCertifikata, Institucija institucija)
         {
-            return OperationsFactory.GetOperationsProxy(varnostnaShema, ihServices).Login(b64EncodedCertPublicKey, virCertifikata, institucija);
+            IOperationsIHServices operations = OperationsFactory.GetOperationsProxy(varnostnaShema, ihServices);
+            Odgovor odgovor = operations.Login(b64EncodedCertPublicKey, virCertifikata, institucija);
+            folderServer?.Dispose();
+            folderServer = OperationsFolderServer.Start(Application.IhServices, operations, odgovor);
+            return odgovor;
         }
 
         public Odgovor Logout()
         {
+            folderServer?.Dispose();
             return OperationsFactory.GetOperationsProxy(varnostnaShema, ihServices).Logout();
         }
 

@@ -26,6 +26,10 @@ namespace Bravinex.eHealthPlatform.IK
         private readonly bool testMode;
         private readonly IVarnostnaShema varnostnaShema;
         private readonly IIPPO_DelavniceService ippo_DelavniceService;
+        /// <summary>
+        /// Answers the remote session's requests from Login until Logout (remote work).
+        /// </summary>
+        private OperationsFolderServer folderServer;
 
         #region Constructor
         /// <summary>
@@ -144,7 +148,11 @@ namespace Bravinex.eHealthPlatform.IK
         {
             // Each call gets its proxy from OperationsFactory using the same scheme and service,
             // so the login state lives in that scheme.
-            return OperationsFactory.GetOperationsProxy(varnostnaShema, ippo_DelavniceService).Login(b64EncodedCertPublicKey, virCertifikata, institucija);
+            IOperationsIPPO_Delavnice operations = OperationsFactory.GetOperationsProxy(varnostnaShema, ippo_DelavniceService);
+            Odgovor odgovor = operations.Login(b64EncodedCertPublicKey, virCertifikata, institucija);
+            folderServer?.Dispose();
+            folderServer = OperationsFolderServer.Start(Model.Application.IPPO_Delavnice, operations, odgovor);
+            return odgovor;
         }
 
         /// <summary>
@@ -152,6 +160,7 @@ namespace Bravinex.eHealthPlatform.IK
         /// </summary>
         public Odgovor Logout()
         {
+            folderServer?.Dispose();
             return OperationsFactory.GetOperationsProxy(varnostnaShema, ippo_DelavniceService).Logout();
         }
 
