@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Text;
 using Bravinex.eHealthPlatform.IK.Helpers;
 using Bravinex.eHealthPlatform.IK.Model;
 using Bravinex.eHealthPlatform.IK.Model.Enum;
@@ -22,7 +23,8 @@ namespace Bravinex.eHealthPlatform.IK.Tests
             Directory.CreateDirectory(folder);
             try
             {
-                using (Process user = Host(null, "user", Konfiguracija("LokalnaMapa", folder), StandIn.UserCertificate))
+                Process user = Host(null, "user", Konfiguracija("LokalnaMapa", folder), StandIn.UserCertificate);
+                try
                 {
                     Assert.Equal("OK", user.StandardOutput.ReadLine());
 
@@ -34,14 +36,19 @@ namespace Bravinex.eHealthPlatform.IK.Tests
                     Assert.Equal("99000001", status.IdBPI);
                     Assert.Equal(StandIn.UserCertificate, status.B64EncodedClientCert);
                     Assert.Empty(Directory.GetFiles(folder));
-
+                }
+                finally
+                {
                     user.Kill();
                     user.WaitForExit();
                 }
 
+                // The user's computer has gone: the remote session waits CakajNaOdgovor, then answers Napaka.
+                var clock = Stopwatch.StartNew();
                 var alone = Remote(folder);
                 Assert.Equal(S11StatusOperacije.Napaka, alone.Status);
                 Assert.False(alone.JePrijavljen);
+                Assert.InRange(clock.ElapsedMilliseconds, 2000, 15000);
             }
             finally
             {
@@ -53,9 +60,16 @@ namespace Bravinex.eHealthPlatform.IK.Tests
         {
             using (Process remote = Host("127.0.0.1 50022 22", "remote", Konfiguracija("OddaljenaMapa", folder)))
             {
-                string status = remote.StandardOutput.ReadToEnd();
-                Assert.True(remote.WaitForExit(60000));
-                return SerializationHelper.Deserialize<VrniStatusPrijaveOdgovor>(status);
+                var status = new StringBuilder();
+                string line;
+                do
+                {
+                    line = remote.StandardOutput.ReadLine();
+                    status.AppendLine(line);
+                }
+                while (line != null && line != "</VrniStatusPrijaveOdgovor>");
+                remote.Kill();
+                return SerializationHelper.Deserialize<VrniStatusPrijaveOdgovor>(status.ToString());
             }
         }
 
@@ -64,7 +78,10 @@ namespace Bravinex.eHealthPlatform.IK.Tests
             StandIn.Konfiguracija().Replace("</Konfiguracija>",
                 $"<CakajNaOdgovor>2000</CakajNaOdgovor><{folderElement}>{folder}</{folderElement}><OmogociOddaljenoDelo>true</OmogociOddaljenoDelo></Konfiguracija>");
 
-        /// <summary>Starts RemoteHost under Mono with SSH_CLIENT set as given (null clears it).</summary>
+        /// <summary>
+        /// Starts RemoteHost under Mono with SSH_CLIENT set as given (null clears it). The test ends
+        /// it once it has answered: Mono's shutdown after the library has run is slow (README).
+        /// </summary>
         static Process Host(string sshClient, params string[] arguments)
         {
             var start = new ProcessStartInfo("mono", $"\"{Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RemoteHost.exe")}\" \"{string.Join("\" \"", arguments)}\"")

@@ -1,6 +1,7 @@
-// A host program of the remote-work test (RemoteWorkTests), one process per side. "user KONFIGURACIJA
-// CERTIFICATE": the user's computer signs in to IH, prints the answer's status and answers the remote
-// session until the test ends it. "remote KONFIGURACIJA": a remote session prints IH's login status.
+// A host program of the remote-work test (RemoteWorkTests), one process per side, which prints its
+// answer and then runs until the test ends it. "user KONFIGURACIJA CERTIFICATE": the user's computer
+// signs in to IH (and so answers the remote session). "remote KONFIGURACIJA": a remote session asks
+// IH for its login status.
 using System;
 using Bravinex.eHealthPlatform.IK;
 using Bravinex.eHealthPlatform.IK.Helpers;
@@ -13,15 +14,9 @@ static class Program
     {
         var ih = new IH();
         ih.Konfiguriraj(args[1]);
-        if (args[0] == "user")
-        {
-            Console.WriteLine(ih.Login(args[2], S35VirCertifikata.WindowsStore, new Institucija { IdBPI = "10001" }).Status);
-            Console.ReadLine();
-        }
-        else
-        {
-            Console.WriteLine(SerializationHelper.Serialize(ih.VrniStatusPrijave()));
-            ih.Logout();
-        }
+        Console.WriteLine(args[0] == "user"
+            ? ih.Login(args[2], S35VirCertifikata.WindowsStore, new Institucija { IdBPI = "10001" }).Status.ToString()
+            : SerializationHelper.Serialize(ih.VrniStatusPrijave()));
+        Console.ReadLine();
     }
 }
