@@ -95,21 +95,18 @@ namespace Bravinex.eHealthPlatform.IK.Tests
         public async Task LoginWithACardOfAZzzsCaInstallsTheZzzsRootsOnceTheUserConfirmsTheNotice()
         {
             // A card issued by a CA named ZZZS-CA, which the chain builder finds in CurrentUser\CA.
-            string dir = Path.Combine(Path.GetTempPath(), "ik-card-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
+            string dir = CardFolder();
             OpenSsl($"req -x509 -newkey rsa:2048 -nodes -sha256 -days 30 -subj \"/C=SI/O=StandIns/CN=ZZZS-CA\" " +
                     $"-addext basicConstraints=critical,CA:TRUE -keyout {dir}/ca.key -out {dir}/ca.crt");
             OpenSsl($"req -newkey rsa:2048 -nodes -subj \"/C=SI/O=StandIns/CN=Testni Zdravnik\" -keyout {dir}/card.key -out {dir}/card.csr");
             OpenSsl($"x509 -req -in {dir}/card.csr -CA {dir}/ca.crt -CAkey {dir}/ca.key -CAcreateserial -days 30 -sha256 -out {dir}/card.crt");
-            OpenSsl($"pkcs12 -export -in {dir}/card.crt -inkey {dir}/card.key -out {dir}/card.pfx -passout pass:card " +
-                    "-keypbe PBE-SHA1-3DES -certpbe PBE-SHA1-3DES -macalg sha1");
             var ca = new X509Certificate2($"{dir}/ca.crt");
             var roots = new[] { "ZZZS_CA", "ZZZS_CA_G2" }.Select(name => new X509Certificate2(Resource(name + ".cer"))).ToArray();
             var ih = new IH();
             try
             {
                 Change(StoreName.CertificateAuthority, store => store.Add(ca));
-                InsertCard($"{dir}/card.pfx", "card");
+                InsertCard(CardPfx(dir), "card");
                 ih.Konfiguriraj(StandIn.Konfiguracija());
 
                 Task<string> notice = Confirm();
@@ -131,11 +128,7 @@ namespace Bravinex.eHealthPlatform.IK.Tests
         /// <summary>Presses OK in the message box that opens next; answers its title.</summary>
         static Task<string> Confirm() => Task.Run(() =>
         {
-            Form box = null;
-            for (int i = 0; i < 300 && (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.IsHandleCreated)) == null; i++)
-            {
-                Thread.Sleep(100);
-            }
+            Form box = NextDialog();
             box.Invoke((Action)box.Controls.OfType<Button>().Single().PerformClick);
             return box.Text;
         });
@@ -167,11 +160,7 @@ namespace Bravinex.eHealthPlatform.IK.Tests
         /// </summary>
         static Task Answer(string issuedTo) => Task.Run(() =>
         {
-            Form dialog = null;
-            for (int i = 0; i < 300 && (dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.IsHandleCreated)) == null; i++)
-            {
-                Thread.Sleep(100);
-            }
+            Form dialog = NextDialog();
             dialog.Invoke((Action)(() =>
             {
                 var list = dialog.Controls.OfType<ListView>().Single();
@@ -183,6 +172,17 @@ namespace Bravinex.eHealthPlatform.IK.Tests
                 dialog.Controls.Cast<Control>().SelectMany(c => c.Controls.OfType<Button>()).Single(b => b.DialogResult == press).PerformClick();
             }));
         });
+
+        /// <summary>The dialog that opens next (waits up to 30 s).</summary>
+        static Form NextDialog()
+        {
+            Form dialog = null;
+            for (int i = 0; i < 300 && (dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.IsHandleCreated)) == null; i++)
+            {
+                Thread.Sleep(100);
+            }
+            return dialog;
+        }
 
         /// <summary>stubs/out/user.pfx: the stand-in user's certificate and key (stubs/setup.sh).</summary>
         static string UserPfx([CallerFilePath] string source = null) => Path.Combine(Path.GetDirectoryName(source), "..", "stubs", "out", "user.pfx");
@@ -200,10 +200,17 @@ namespace Bravinex.eHealthPlatform.IK.Tests
         /// <summary>A PFX (password "card") with a qualified certificate (qcp-natural-qscd policy) and its key.</summary>
         static string QualifiedCard()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "ik-card-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
+            string dir = CardFolder();
             OpenSsl($"req -x509 -newkey rsa:2048 -nodes -sha256 -days 30 -subj \"/C=SI/O=StandIns/CN=Testni Zdravnik\" " +
                     $"-addext certificatePolicies=0.4.0.194112.1.2 -keyout {dir}/card.key -out {dir}/card.crt");
+            return CardPfx(dir);
+        }
+
+        static string CardFolder() => Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ik-card-" + Guid.NewGuid().ToString("N"))).FullName;
+
+        /// <summary>card.pfx (password "card") of the folder's card.crt and card.key.</summary>
+        static string CardPfx(string dir)
+        {
             OpenSsl($"pkcs12 -export -in {dir}/card.crt -inkey {dir}/card.key -out {dir}/card.pfx -passout pass:card " +
                     "-keypbe PBE-SHA1-3DES -certpbe PBE-SHA1-3DES -macalg sha1");
             return Path.Combine(dir, "card.pfx");

@@ -26,6 +26,7 @@ namespace Bravinex.eHealthPlatform.IK.IKServer {
         internal const string RequestExtension = ".zahteva";
         internal const string AnswerExtension = ".odgovor";
         internal const int PollMilliseconds = 50;
+        private const string Namespace = "urn:Bravinex.eHealthPlatform.IK";
         private static readonly MessageVersion Version = MessageVersion.Soap12WSAddressing10;
         private readonly Model.Application application;
 
@@ -44,7 +45,7 @@ namespace Bravinex.eHealthPlatform.IK.IKServer {
             var call = (IMethodCallMessage)msg;
             var method = (MethodInfo)call.MethodBase;
             string file = Path.Combine(IKConfig.Konfiguracija.OddaljenaMapa, Guid.NewGuid().ToString("N") + "." + application);
-            Write(Message.CreateMessage(Version, "urn:Bravinex.eHealthPlatform.IK/" + application + "/" + method.Name, call.Args, ArgumentsSerializer(method)),
+            Write(Message.CreateMessage(Version, Namespace + "/" + application + "/" + method.Name, call.Args, ArgumentsSerializer(method)),
                 file + RequestExtension);
 
             DateTime deadline = DateTime.Now.AddMilliseconds(IKConfig.Konfiguracija.CakajNaOdgovor);
@@ -101,7 +102,7 @@ namespace Bravinex.eHealthPlatform.IK.IKServer {
             }
             catch (Exception e) {
                 Exception cause = e is TargetInvocationException ? e.InnerException : e;
-                return Message.CreateMessage(Version, MessageFault.CreateFault(FaultCode.CreateReceiverFaultCode("Napaka", "urn:Bravinex.eHealthPlatform.IK"),
+                return Message.CreateMessage(Version, MessageFault.CreateFault(FaultCode.CreateReceiverFaultCode("Napaka", Namespace),
                     cause.Message), action);
             }
         }
