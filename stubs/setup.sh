@@ -11,6 +11,7 @@
 # - stubs/out/other.{crt,key,pfx,b64}: a second certificate with no user entry and not in the store
 #   (for "wrong certificate" tests).
 # - builds stubs/StandIns (mono stubs/StandIns/bin/Debug/net48/StandIns.exe).
+# Keys are remade while a private parameter is short: x86_64 Mono's BTLS store refuses some such keys.
 # Nothing here is committed (stubs/.gitignore). Re-run it for every HOME that runs the library.
 set -euo pipefail
 cd "$(dirname "$0")"
@@ -25,14 +26,27 @@ pfx() {
     openssl x509 -in "$OUT/$1.crt" -outform DER | base64 -w0 > "$OUT/$1.b64"
 }
 
-# cert NAME SUBJECT EXTENSIONS...: a self-signed certificate, made once.
+# full KEY: whether each private parameter of the RSA key (openssl's text form) has its full length.
+full() {
+    openssl rsa -in "$1" -text -noout | awk '
+        /^Private-Key/ { n = substr($2, 2) / 8 }
+        /^[a-zA-Z]/ { name = $1; start = 1; next }
+        { gsub(/[ :]/, ""); if (start && substr($0, 1, 2) == "00") $0 = substr($0, 3); start = 0; len[name] += length($0) / 2 }
+        END { exit !(len["privateExponent:"] == n && len["prime1:"] == n / 2 && len["prime2:"] == n / 2 &&
+                     len["exponent1:"] == n / 2 && len["exponent2:"] == n / 2 && len["coefficient:"] == n / 2) }'
+}
+
+# cert NAME SUBJECT EXTENSIONS...: a self-signed certificate with a full-length key, made once.
 cert() {
     local name=$1 subject=$2; shift 2
-    if [ ! -s "$OUT/$name.pfx" ]; then
+    if [ ! -s "$OUT/$name.pfx" ] || ! full "$OUT/$name.key"; then
         local ext=()
         for e in "$@"; do ext+=(-addext "$e"); done
-        openssl req -x509 -newkey rsa:2048 -nodes -sha256 -days 3650 -subj "$subject" \
-            -keyout "$OUT/$name.key" -out "$OUT/$name.crt" "${ext[@]}" 2>/dev/null
+        while true; do
+            openssl req -x509 -newkey rsa:2048 -nodes -sha256 -days 3650 -subj "$subject" \
+                -keyout "$OUT/$name.key" -out "$OUT/$name.crt" "${ext[@]}" 2>/dev/null
+            full "$OUT/$name.key" && break
+        done
         pfx "$name"
         echo "made $OUT/$name.pfx"
     fi
