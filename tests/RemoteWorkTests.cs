@@ -5,6 +5,7 @@ using System.Text;
 using Bravinex.eHealthPlatform.IK.Helpers;
 using Bravinex.eHealthPlatform.IK.Model;
 using Bravinex.eHealthPlatform.IK.Model.Enum;
+using Bravinex.eHealthPlatform.IK.Model.Izjeme;
 using Xunit;
 
 namespace Bravinex.eHealthPlatform.IK.Tests
@@ -28,7 +29,7 @@ namespace Bravinex.eHealthPlatform.IK.Tests
                 {
                     Assert.Equal("OK", user.StandardOutput.ReadLine());
 
-                    var status = Remote(folder);
+                    var status = Remote<VrniStatusPrijaveOdgovor>(folder, "remote");
                     Assert.Equal(S11StatusOperacije.OK, status.Status);
                     Assert.True(status.JePrijavljen);
                     Assert.Equal("Testni Uporabnik", status.Name);
@@ -43,11 +44,11 @@ namespace Bravinex.eHealthPlatform.IK.Tests
                     user.WaitForExit();
                 }
 
-                // The user's computer has gone: the remote session waits CakajNaOdgovor, then answers Napaka.
+                // The user's computer has gone: the remote session waits CakajNaOdgovor, then answers Napaka and why.
                 var clock = Stopwatch.StartNew();
-                var alone = Remote(folder);
+                var alone = Remote<xdsQueryDocumentsResultOdgovor>(folder, "query");
                 Assert.Equal(S11StatusOperacije.Napaka, alone.Status);
-                Assert.False(alone.JePrijavljen);
+                Assert.Equal((ErrorCodes.RemoteFileTimeout, "Računalnik uporabnika ni odgovoril v 2000 ms."), (alone.GetSporociloCode(), alone.GetSporocilo()));
                 Assert.InRange(clock.ElapsedMilliseconds, 2000, 15000);
             }
             finally
@@ -56,9 +57,10 @@ namespace Bravinex.eHealthPlatform.IK.Tests
             }
         }
 
-        static VrniStatusPrijaveOdgovor Remote(string folder)
+        /// <summary>The answer of RemoteHost's call ("remote" or "query") in a remote session.</summary>
+        static T Remote<T>(string folder, string call) where T : class
         {
-            using (Process remote = Host("127.0.0.1 50022 22", "remote", Konfiguracija("OddaljenaMapa", folder)))
+            using (Process remote = Host("127.0.0.1 50022 22", call, Konfiguracija("OddaljenaMapa", folder)))
             {
                 var status = new StringBuilder();
                 string line;
@@ -67,9 +69,9 @@ namespace Bravinex.eHealthPlatform.IK.Tests
                     line = remote.StandardOutput.ReadLine();
                     status.AppendLine(line);
                 }
-                while (line != null && line != "</VrniStatusPrijaveOdgovor>");
+                while (line != null && line != $"</{typeof(T).Name}>");
                 remote.Kill();
-                return SerializationHelper.Deserialize<VrniStatusPrijaveOdgovor>(status.ToString());
+                return SerializationHelper.Deserialize<T>(status.ToString());
             }
         }
 

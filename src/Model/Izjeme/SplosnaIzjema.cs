@@ -4,9 +4,7 @@ using System.Runtime.InteropServices;
 
 namespace Bravinex.eHealthPlatform.IK.Model.Izjeme
 {
-#if NET35
 	[Serializable]
-#endif
 	[ClassInterface(ClassInterfaceType.None)]
 	[Guid("99883EC0-23D0-4E66-94F7-265B01DABB40")]
 	public class SplosnaIzjema : Exception
