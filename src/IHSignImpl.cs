@@ -66,7 +66,7 @@ namespace Bravinex.eHealthPlatform.IK
             {
                 if (cert.HasPrivateKey)
                 {
-                    var rsaProvider = (RSACryptoServiceProvider)cert.PrivateKey;
+                    var rsaProvider = cert.GetRSAPrivateKey();
 
                     var sha1 = new SHA1Managed();
                     var textencoding = Encoding.UTF8;
@@ -75,7 +75,7 @@ namespace Bravinex.eHealthPlatform.IK
                     var certRawData = cert.GetRawCertData();
                     string certString = Convert.ToBase64String(certRawData);
                     string certPublicKey = Convert.ToBase64String(sha1.ComputeHash(certRawData));
-                    string certIssuer = cert.IssuerName.Name;
+                    string certIssuer = System.Security.SecurityElement.Escape(cert.IssuerName.Name);
                     string certSerial = HexToDecimal(cert.SerialNumber);
                     string hashDoc = CreateHash(content, sha1);
 
@@ -143,7 +143,7 @@ namespace Bravinex.eHealthPlatform.IK
             return hashVal;
         }
 
-        private static SignedXml SignDocument(XmlDocument sigXml, RSACryptoServiceProvider rsaCsp)
+        private static SignedXml SignDocument(XmlDocument sigXml, RSA rsaCsp)
         {
             var signedXml = new SignedXml(sigXml);
             try

@@ -185,7 +185,7 @@ namespace Bravinex.eHealthPlatform.IK.Tests
         }
 
         /// <summary>stubs/out/user.pfx: the stand-in user's certificate and key (stubs/setup.sh).</summary>
-        static string UserPfx([CallerFilePath] string source = null) => Path.Combine(Path.GetDirectoryName(source), "..", "stubs", "out", "user.pfx");
+        internal static string UserPfx([CallerFilePath] string source = null) => Path.Combine(Path.GetDirectoryName(source), "..", "stubs", "out", "user.pfx");
 
         static void InsertCard(string pfx, string password)
         {

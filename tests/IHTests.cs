@@ -1,6 +1,9 @@
 using System;
 using System.Linq;
+using System.Security.Cryptography.X509Certificates;
+using System.Security.Cryptography.Xml;
 using System.Text;
+using System.Xml;
 using Bravinex.eHealthPlatform.IK.Helpers;
 using Bravinex.eHealthPlatform.IK.Model;
 using Bravinex.eHealthPlatform.IK.Model.Enum;
@@ -64,6 +67,9 @@ namespace Bravinex.eHealthPlatform.IK.Tests
             var handle = stored.xdsSignedDocumentHandle.documentField;
             Assert.StartsWith("2.16.840.1.113883.3.711.2.1.4.4.1.10001.", handle.uniqueId);
             Assert.NotNull(stored.xdsSignedDocumentHandle.signatureField);
+            // The signature made for the document vouches for its content.
+            var certificate = new X509Certificate2(Convert.FromBase64String(StandIn.UserCertificate));
+            Assert.True(DigSigHelper.VerifyUserSignatureNoUuid("prvi izvid", Encoding.UTF8.GetString(first.digitalSignatureField), certificate));
             var second = ih.storeSignedDocument(ctx, Patient(pid), Signed("drugi izvid", "Izvid 2")).xdsSignedDocumentHandle.documentField;
 
             // A page of one, then the next page by query id (through the XML interface).
@@ -157,6 +163,20 @@ namespace Bravinex.eHealthPlatform.IK.Tests
             var document = Signed("x", "x");
             document.documentField.content = Encoding.UTF8.GetBytes("to ni base64!");
             Assert.Throws<FormatException>(() => ih.storeSignedDocument(Context(), Patient("1"), document));
+        }
+
+        [Fact]
+        public void UserSignatureWithoutManifestVouchesForNoDocument()
+        {
+            var certificate = new X509Certificate2(CertificateTests.UserPfx(), "standin");
+            var announcement = new XmlDocument();
+            announcement.LoadXml("<announcement>obvestilo</announcement>");
+            var signedXml = new SignedXml { SigningKey = certificate.GetRSAPrivateKey() };
+            signedXml.AddObject(new DataObject { Data = announcement.ChildNodes, Id = "message" });
+            signedXml.AddReference(new Reference("#message"));
+            signedXml.ComputeSignature();
+
+            Assert.False(DigSigHelper.VerifyUserSignatureNoUuid("poljubno besedilo", signedXml.GetXml().OuterXml, certificate));
         }
     }
 }

@@ -97,6 +97,28 @@ namespace Bravinex.eHealthPlatform.IK.Tests
         }
 
         [Fact]
+        public void TokenOfFormat30AuthorizesItsInstitutionsUntilLogout()
+        {
+            new IH().Konfiguriraj(StandIn.Konfiguracija("?cert=" + Uri.EscapeDataString("CN=Uporabnik Zakon43, O=StandIns, C=SI")));
+            var vs = new VarnostnaShema.VarnostnaShema(Application.IH);
+            try
+            {
+                Assert.False(vs.IsSamlTokenValid());
+                Assert.True(vs.Authenticate(StandIn.UserCertificate, null, Store, StandIn.Institution, Application.IH, 1));
+                Assert.True(vs.IsSamlTokenValid());
+                Assert.True(vs.HasInstitutionAuthorization("10001"));
+
+                vs.Logout();
+                Assert.False(vs.IsSamlTokenValid());
+                Assert.False(vs.HasInstitutionAuthorization("10001"));
+            }
+            finally
+            {
+                new IH().Konfiguriraj(StandIn.Konfiguracija());
+            }
+        }
+
+        [Fact]
         public void PingAnswersWhetherTheStsIsThere()
         {
             new IH().Konfiguriraj(StandIn.Konfiguracija());

@@ -998,8 +998,8 @@ namespace Bravinex.eHealthPlatform.IK.Helpers
             System.Security.Cryptography.Xml.SignedXml sxml = new System.Security.Cryptography.Xml.SignedXml();
 
             // signing key
-            // get RSACryptoServiceProvider for PK signing
-            RSACryptoServiceProvider provider = (RSACryptoServiceProvider)certificate.PrivateKey;
+            // get the RSA private key for PK signing (a CryptoAPI or a CNG key)
+            RSA provider = certificate.GetRSAPrivateKey();
             sxml.SigningKey = provider;
 
             // read signed document

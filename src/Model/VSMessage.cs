@@ -37,9 +37,11 @@ namespace Bravinex.eHealthPlatform.IK.Model
         {
             if (!RequireSignature)    // brez podpisa
             {
-                UserMessageForm frm = new UserMessageForm();
-                frm.Initialize(HTML);
-                frm.ShowDialog();
+                using (UserMessageForm frm = new UserMessageForm())
+                {
+                    frm.Initialize(HTML);
+                    frm.ShowDialog();
+                }
                 Processed = true;
             }
             else    // s podpisom
@@ -56,10 +58,12 @@ namespace Bravinex.eHealthPlatform.IK.Model
                     // signed.
                     if (certSigning == null || !DigSigHelper.HasPrivateKey(certSigning, true))
                         throw new SplosnaIzjema("Digitalno potrdilo ne obstaja ali pa nimate na voljo privatnega ključa.");
-                    SignatureForm signatureForm = new SignatureForm();
-                    signatureForm.Initialize(HTML, certSigning, application);
-                    if (signatureForm.ShowDialog() != DialogResult.OK)
-                        return; // uporabnik je preklical podpis
+                    using (SignatureForm signatureForm = new SignatureForm())
+                    {
+                        signatureForm.Initialize(HTML, certSigning, application);
+                        if (signatureForm.ShowDialog() != DialogResult.OK)
+                            return; // uporabnik je preklical podpis
+                    }
                     Sign(certSigning);
                     // The new signature is checked right away, so Processed is set only when the
                     // stored Signature verifies against the signing certificate.

@@ -56,18 +56,6 @@ namespace Bravinex.eHealthPlatform.IK.VarnostnaShema
         /// <returns>Returns true if signature was verified</returns>
         public static bool VerifyXmlSignature(XmlElement xml, X509Certificate2 cert, XmlNamespaceManager namespaceManager, XmlDocument xmlDocument)
         {
-            Type type = typeof(System.Security.Cryptography.Xml.Reference).Assembly.GetType("System.Security.Cryptography.Xml.Utils");
-            FieldInfo fieldInfo;
-
-            if (null != type)
-            {
-                fieldInfo = type.GetField("s_allowDetachedSignature", BindingFlags.NonPublic | BindingFlags.Static);
-                if (null != fieldInfo)
-                {
-                    fieldInfo.SetValue(null, true);
-                }
-            }
-
             // Check arguments.
             if (xml == null)
                 throw new ArgumentException("xml");
@@ -142,7 +130,7 @@ namespace Bravinex.eHealthPlatform.IK.VarnostnaShema
             namespaceManager.AddNamespace("ds", "http://www.w3.org/2000/09/xmldsig#");
             XmlNode referenceNode = xmlDoc.SelectSingleNode("//ds:Signature/ds:Object/ds:Manifest/ds:Reference/ds:DigestValue", namespaceManager);
             if (referenceNode == null)
-                return true;
+                return false;
             string expectedHash = referenceNode.InnerXml;
 
             SHA1CryptoServiceProvider sha = new SHA1CryptoServiceProvider();

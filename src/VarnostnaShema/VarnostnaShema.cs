@@ -67,8 +67,8 @@ namespace Bravinex.eHealthPlatform.IK.VarnostnaShema
         public static readonly string[] DevelopmentUrls = { "euez-test.ezdrav.si", "storitve-test.ezdrav.si" };
 
         /// <summary>
-        /// Null until Authenticate succeeds; it lists every institution found in the token's role
-        /// values.
+        /// Null until Authenticate succeeds and again after Logout; it lists every institution found
+        /// in the token's role values.
         /// </summary>
         public List<string> IDsBPI { get; private set; }
         public string ConnectionGroupName { get; private set; }
@@ -139,11 +139,19 @@ namespace Bravinex.eHealthPlatform.IK.VarnostnaShema
 
         /// <summary>
         /// The finalizer runs Logout, and through it the OnAuthenticated handlers, on the finalizer
-        /// thread when an instance is collected.
+        /// thread when an instance is collected. An exception that left a finalizer would end the
+        /// process, so a failed Logout is only logged.
         /// </summary>
         ~VarnostnaShema()
         {
-            Logout();
+            try
+            {
+                Logout();
+            }
+            catch (Exception e)
+            {
+                Log.Error("Logout in the finalizer failed.", e);
+            }
         }
 
         /// <summary>
@@ -1116,6 +1124,8 @@ namespace Bravinex.eHealthPlatform.IK.VarnostnaShema
             userIdBPI = null;
             userId = null;
             userName = null;
+            IDsBPI = null;
+            tokenExpirationDate = DateTime.MinValue;
 
             ServicePoint servicePoint = ServicePointManager.FindServicePoint(new Uri(vsSTSUrl));
             if (servicePoint != null)
@@ -1203,7 +1213,7 @@ namespace Bravinex.eHealthPlatform.IK.VarnostnaShema
                 }
 
             }
-            return IDsBPI.Contains(idBPI);
+            return IDsBPI != null && IDsBPI.Contains(idBPI);
         }
 
         public bool IsSamlTokenValid(int bufferSeconds = 60)
@@ -1237,10 +1247,10 @@ namespace Bravinex.eHealthPlatform.IK.VarnostnaShema
 
             }
 
-            // The token counts as valid while now is no later than expiry minus the buffer. For
+            // The token counts as valid while now plus the buffer is no later than expiry. For
             // example, expiry 12:00:00 with the default 60 gives true up to 11:59:00 inclusive.
-            DateTime expirationDateWithBuffer = tokenExpirationDate.AddSeconds(-bufferSeconds);
-            return DateTime.Now <= expirationDateWithBuffer;
+            // With no token (DateTime.MinValue) it is false.
+            return DateTime.Now.AddSeconds(bufferSeconds) <= tokenExpirationDate;
         }
 
         #region Announcements service
@@ -2049,6 +2059,7 @@ namespace Bravinex.eHealthPlatform.IK.VarnostnaShema
             switch (samlRoleFormatVersion)
             {
                 case "1.0":
+                case "3.0":
                     foreach (XmlNode xRole in xRoles)
                     {
                         var roleParts = xRole.InnerText.Split(new char[] { '|' }, 2);
