@@ -21,6 +21,11 @@ namespace Bravinex.eHealthPlatform.IK
         /// </summary>
         private OperationsFolderServer folderServer;
         private static readonly log4net.ILog Log = Logger.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
+        /// <summary>
+        /// One generator for all unique ids: generators made one after another within a clock tick
+        /// would start from the same seed and give the same numbers.
+        /// </summary>
+        private static readonly Random uniqueIdRandom = new Random();
 
         /// <summary>
         /// Konstruktor za IH, ki inicializira varnostno shemo
@@ -399,12 +404,14 @@ namespace Bravinex.eHealthPlatform.IK
         private string getNexUniqueId(string idBPI)
         {
             // Builds the id as a fixed OID prefix, then the provider index, the current
-            // millisecond (0 to 999) and a random number (0 to 999). For example, provider 12345
-            // at 417 ms with random 83 gives prefix + "12345.417.83". Only these two short numbers
-            // tell ids apart within one provider, so two calls can produce the same id. A null
-            // idBPI adds an empty segment, giving "..", and a null organization on requestContext
-            // throws NullReferenceException before this is reached.
-            return "2.16.840.1.113883.3.711.2.1.4.4.1." + idBPI + "." + DateTime.Now.Millisecond + "." + new Random().Next(1000);
+            // millisecond (0 to 999) and a random number (0 to 2147483646) from the shared
+            // generator. For example, provider 12345 at 417 ms with random 83 gives prefix +
+            // "12345.417.83". A null idBPI adds an empty segment, giving "..", and a null
+            // organization on requestContext throws NullReferenceException before this is reached.
+            lock (uniqueIdRandom)
+            {
+                return "2.16.840.1.113883.3.711.2.1.4.4.1." + idBPI + "." + DateTime.Now.Millisecond + "." + uniqueIdRandom.Next();
+            }
         }
 
 		/// <summary>

@@ -22,6 +22,7 @@ namespace Bravinex.eHealthPlatform.IK.Tests
             var ippo = LoggedIn();
             var odgovor = ippo.GetDelavnice("IZV1", "LOK1", new DateTime(2024, 3, 1), new DateTime(2024, 5, 31, 18, 0, 0));
             var prazen = ippo.GetDelavnice("IZV1", "LOK1", new DateTime(2023, 3, 1), new DateTime(2023, 5, 31));
+            var brezUdelezencev = ippo.GetDelavnice("IZV1", "LOK1", new DateTime(2024, 9, 1), new DateTime(2024, 10, 31));
             ippo.Logout();
 
             Assert.Equal(S11StatusOperacije.OK, odgovor.Status);
@@ -38,6 +39,10 @@ namespace Bravinex.eHealthPlatform.IK.Tests
 
             Assert.Equal(S11StatusOperacije.OK, prazen.Status);
             Assert.Empty(prazen.SeznamDelavnic);
+
+            // A workshop that lists no participants yet.
+            Assert.True(brezUdelezencev.Status == S11StatusOperacije.OK, brezUdelezencev.GetSporocilo());
+            Assert.Empty(brezUdelezencev.SeznamDelavnic.Single().SeznamUdelezencev);
         }
 
         [Fact]

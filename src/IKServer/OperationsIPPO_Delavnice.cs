@@ -567,15 +567,15 @@ namespace Bravinex.eHealthPlatform.IK.IKServer
 						{
 							if (r.body.result != null)
 							{
-								// An empty delavnicaList gives an empty list. A missing delavnicaList or
-								// udelezenecList is not null-checked, so a result without them throws here.
-								foreach (delavnica d in r.body.result.delavnicaList.delavnica ?? new delavnica[0])
+								// An empty or missing delavnicaList gives an empty list, and an empty or
+								// missing udelezenecList a workshop without participants.
+								foreach (delavnica d in r.body.result.delavnicaList?.delavnica ?? new delavnica[0])
 								{
 									List<Udelezenec> seznamUdelezencev = new List<Udelezenec>();
 									// Participants are copied field by field, and each *Specified
 									// flag moves into the matching Dolocen property so an unset
 									// date stays marked as unset.
-									foreach (udelezenec u in d.udelezenecList)
+									foreach (udelezenec u in d.udelezenecList ?? new udelezenec[0])
 									{
 										seznamUdelezencev.Add(new Udelezenec
 										{

@@ -101,7 +101,7 @@ namespace Bravinex.eHealthPlatform.IK.Services.IPPO_DelavniceService {
                 return global::Bravinex.eHealthPlatform.IK.Properties.Resources.ippoWsResponse_MOCK;
             }
             Uri uri = new Uri(this.Url);
-            using (WebClient webClient = new WebClient()) {
+            using (WebClient webClient = new ProxyWebClient(this)) {
                 if (IKConfig.Konfiguracija.LogirajZahtevkeInOdgovore) {
                     Log.Debug("GetDelavnice REQUEST");
                     Log.DebugFormat("URL: {0}", uri);
@@ -149,6 +149,25 @@ namespace Bravinex.eHealthPlatform.IK.Services.IPPO_DelavniceService {
                 finally {
                     ServicePointManager.SecurityProtocol = oldProtocol;
                 }
+            }
+        }
+
+        /// <summary>
+        /// A WebClient whose requests carry the proxy's client certificates and cookies, as set by
+        /// InitConnection.
+        /// </summary>
+        private class ProxyWebClient : WebClient {
+            private readonly IPPO_Delavnice proxy;
+
+            public ProxyWebClient(IPPO_Delavnice proxy) {
+                this.proxy = proxy;
+            }
+
+            protected override WebRequest GetWebRequest(Uri address) {
+                HttpWebRequest request = (HttpWebRequest)base.GetWebRequest(address);
+                request.ClientCertificates = proxy.ClientCertificates;
+                request.CookieContainer = proxy.CookieContainer;
+                return request;
             }
         }
     }
