@@ -39,10 +39,10 @@ namespace Bravinex.eHealthPlatform.IK.ihService {
 
             Log.Debug("URI = " + uri.AbsoluteUri);
 
-            System.Net.ServicePoint sp1 = System.Net.ServicePointManager.FindServicePoint(uri);
-            if (sp1 != null)
+            System.Net.ServicePoint servicePoint = System.Net.ServicePointManager.FindServicePoint(uri);
+            if (servicePoint != null)
             {
-                Log.Debug("SP1.HC = " + sp1.GetHashCode());
+                Log.Debug("SP1.HC = " + servicePoint.GetHashCode());
             }
 
             Log.Debug("SP1.HC = " + (req as System.Net.HttpWebRequest).ServicePoint.GetHashCode());

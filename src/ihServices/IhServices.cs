@@ -63,10 +63,10 @@ public class IhServices : System.Web.Services.Protocols.SoapHttpClientProtocol, 
         WebRequest request = base.GetWebRequest(uri);
         Log.Debug("URI = " + uri.AbsoluteUri);
 
-        var sp = ServicePointManager.FindServicePoint(uri);
+        var servicePoint = ServicePointManager.FindServicePoint(uri);
 
-        if (sp != null)
-            Log.Debug("SP1.HC = " + sp.GetHashCode().ToString());
+        if (servicePoint != null)
+            Log.Debug("SP1.HC = " + servicePoint.GetHashCode().ToString());
 
         Log.Debug("SP1.HC = " + ((request as HttpWebRequest).ServicePoint.GetHashCode()).ToString());
 
