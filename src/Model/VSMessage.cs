@@ -106,8 +106,7 @@ namespace Bravinex.eHealthPlatform.IK.Model
             signedXml.LoadXml(xmlDocument.DocumentElement);
             // With verifySignatureOnly set to true, only the cryptographic signature is checked,
             // not the certificate chain or its validity.
-            bool valid = signedXml.CheckSignature(certificate, true);
-            return valid;
+            return signedXml.CheckSignature(certificate, true);
         }
     }
 }

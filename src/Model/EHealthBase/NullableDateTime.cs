@@ -16,10 +16,8 @@ namespace Bravinex.eHealthPlatform.IK.Model.EHealthBase
 
         public override string ToString()
         {
-            string val = "Vrednost: {0}";
-
             // ':' in the custom format is the culture's time separator. '.' stays a literal dot.
-            return String.Format(val, this.Vrednost.ToString("dd.MM.yyyy HH:mm:ss"));
+            return String.Format("Vrednost: {0}", this.Vrednost.ToString("dd.MM.yyyy HH:mm:ss"));
         }
     }
 }
