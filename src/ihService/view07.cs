@@ -1,3 +1,0 @@
-namespace Bravinex.eHealthPlatform.IK.ihService {
-    using System.Xml.Serialization;
-}
