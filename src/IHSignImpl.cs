@@ -17,7 +17,7 @@ namespace Bravinex.eHealthPlatform.IK
         private const string DigestMethodAlg = "http://www.w3.org/2000/09/xmldsig#sha1";
         private const string xmlDsig = "http://www.w3.org/2000/09/xmldsig#";
         private const string etsi = "http://uri.etsi.org/01903/v1.1.1#";
-        private const string hahha = "1.2.840.10065.1.12.1.14";
+        private const string SignaturePurposeOid = "1.2.840.10065.1.12.1.14";
         private const string sigPropValue = "Source";
         private const string sigString = "Signature";
 
@@ -58,15 +58,14 @@ namespace Bravinex.eHealthPlatform.IK
         {
             var xmlDocument = new XmlDocument();
 
-            var docNode = xmlDocument.CreateXmlDeclaration("1.0", "UTF-8", null);
-            xmlDocument.AppendChild(docNode);
+            xmlDocument.AppendChild(xmlDocument.CreateXmlDeclaration("1.0", "UTF-8", null));
             xmlDocument.PreserveWhitespace = false;
 
             try
             {
                 if (cert.HasPrivateKey)
                 {
-                    var rsaProvider = cert.GetRSAPrivateKey();
+                    var rsaKey = cert.GetRSAPrivateKey();
 
                     var sha1 = new SHA1Managed();
                     var textencoding = Encoding.UTF8;
@@ -74,7 +73,7 @@ namespace Bravinex.eHealthPlatform.IK
 
                     var certRawData = cert.GetRawCertData();
                     string certString = Convert.ToBase64String(certRawData);
-                    string certPublicKey = Convert.ToBase64String(sha1.ComputeHash(certRawData));
+                    string certDigest = Convert.ToBase64String(sha1.ComputeHash(certRawData));
                     string certIssuer = System.Security.SecurityElement.Escape(cert.IssuerName.Name);
                     string certSerial = HexToDecimal(cert.SerialNumber);
                     string hashDoc = CreateHash(content, sha1);
@@ -92,7 +91,7 @@ namespace Bravinex.eHealthPlatform.IK
                         "<xad:SignedSignatureProperties>" +
                         "<xad:SigningTime>" + signingTime +  "</xad:SigningTime>" + 
                         "<xad:SigningCertificate>" +
-                        "<xad:Cert><xad:CertDigest><xad:DigestMethod Algorithm=\"" + DigestMethodAlg + "\"/><xad:DigestValue>" + certPublicKey +
+                        "<xad:Cert><xad:CertDigest><xad:DigestMethod Algorithm=\"" + DigestMethodAlg + "\"/><xad:DigestValue>" + certDigest +
                         "</xad:DigestValue></xad:CertDigest><xad:IssuerSerial><xad:X509IssuerName>" + certIssuer +"</xad:X509IssuerName>" +
                         "<xad:X509SerialNumber>" + certSerial + "</xad:X509SerialNumber></xad:IssuerSerial></xad:Cert>" +
                         "</xad:SigningCertificate>" +
@@ -102,7 +101,7 @@ namespace Bravinex.eHealthPlatform.IK
                         "</xad:SignedProperties>" +
                         "</xad:QualifyingProperties>" +
                         "<SignatureProperties>" +
-                        "<SignatureProperty Id=\"" + hahha + "\" Target=\"" + documentUniqueId + "\">" + sigPropValue + 
+                        "<SignatureProperty Id=\"" + SignaturePurposeOid + "\" Target=\"" + documentUniqueId + "\">" + sigPropValue + 
                         "</SignatureProperty>" +
                         "</SignatureProperties>" +
                         "<Manifest Id=\"" + ManifestId + "\">" +
@@ -113,13 +112,13 @@ namespace Bravinex.eHealthPlatform.IK
                         "</Manifest>" +
                         "</Object>";
 
-                    var signedXml = SignDocument(xmlDocument, rsaProvider);
-                    var signature = (XmlElement)signedXml.GetXml().FirstChild;
-                    var cadasxml = (XmlElement)signedXml.GetXml().LastChild;
+                    var signedXml = SignDocument(xmlDocument, rsaKey);
+                    var signedInfo = (XmlElement)signedXml.GetXml().FirstChild;
+                    var signatureValue = (XmlElement)signedXml.GetXml().LastChild;
                     xmlDocument.GetElementsByTagName(sigString)[0].InsertBefore(
-                       xmlDocument.ImportNode(cadasxml, true),xmlDocument.GetElementsByTagName(sigString)[0].FirstChild);
+                       xmlDocument.ImportNode(signatureValue, true),xmlDocument.GetElementsByTagName(sigString)[0].FirstChild);
                      xmlDocument.GetElementsByTagName(sigString)[0].InsertBefore(
-                        xmlDocument.ImportNode(signature, true), xmlDocument.GetElementsByTagName(sigString)[0].FirstChild);
+                        xmlDocument.ImportNode(signedInfo, true), xmlDocument.GetElementsByTagName(sigString)[0].FirstChild);
                     
                     return textencoding.GetBytes(xmlDocument.OuterXml);
                 }
@@ -143,12 +142,12 @@ namespace Bravinex.eHealthPlatform.IK
             return hashVal;
         }
 
-        private static SignedXml SignDocument(XmlDocument sigXml, RSA rsaCsp)
+        private static SignedXml SignDocument(XmlDocument sigXml, RSA rsaKey)
         {
             var signedXml = new SignedXml(sigXml);
             try
             {
-                signedXml.SigningKey = rsaCsp;
+                signedXml.SigningKey = rsaKey;
                 var signatureReference = new Reference();
                 signatureReference.Uri = "#" + ManifestId;
                 signatureReference.Type = xmlDsig + "Manifest";
