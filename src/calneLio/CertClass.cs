@@ -17,8 +17,8 @@ namespace calneLio
         /// </summary>
         internal static X509Certificate2 GetCertificate()
         {
-            X509Certificate2Collection colCert = null;
-            X509Certificate2Collection selectedCerts = null;
+            X509Certificate2Collection chosenCerts = null;
+            X509Certificate2Collection validCerts = null;
             X509Certificate2 cert = null;
 
             X509Store certStore = null;
@@ -28,21 +28,21 @@ namespace calneLio
                 certStore = new X509Store(StoreName.My, StoreLocation.CurrentUser);
                 // The store is closed inside GetCollection, so the certificates are used after it
                 // is closed.
-                GetCollection(ref selectedCerts, ref certStore);
+                GetCollection(ref validCerts, ref certStore);
 
-                if (selectedCerts.Count == 0)
+                if (validCerts.Count == 0)
                     throw new Exception("Na postaji ne najdem nobenega certifikata za podpisovanje!");
 
-                colCert = X509Certificate2UI.SelectFromCollection(selectedCerts, "Certificate Select", "Select a certificate from the following list to get information on that certificate", X509SelectionFlag.SingleSelection);
+                chosenCerts = X509Certificate2UI.SelectFromCollection(validCerts, "Certificate Select", "Select a certificate from the following list to get information on that certificate", X509SelectionFlag.SingleSelection);
 
 
 
-                if (colCert.Count == 0)
+                if (chosenCerts.Count == 0)
                     throw new Exception("Niste izbrali certifikata", new Exception("Niste izbrali certifikata"));
 
                 //preverimo pravilnosti vseh certifikatov v kolekciji
 
-                X509Certificate2Enumerator certEnumerator = colCert.GetEnumerator();
+                X509Certificate2Enumerator certEnumerator = chosenCerts.GetEnumerator();
                 // Single-selection mode means this loop runs once; the returned certificate is the
                 // last one checked. Verify's boolean result is ignored, so an unverifiable chain
                 // does not stop the selection.
@@ -67,8 +67,8 @@ namespace calneLio
             {
                 // Clearing the collections does not dispose the certificate held in cert, which is
                 // still returned.
-                if (selectedCerts != null) { selectedCerts.Clear(); selectedCerts = null; }
-                if (colCert != null) { colCert.Clear(); colCert = null; }
+                if (validCerts != null) { validCerts.Clear(); validCerts = null; }
+                if (chosenCerts != null) { chosenCerts.Clear(); chosenCerts = null; }
             }
             return cert;
 
@@ -91,27 +91,26 @@ namespace calneLio
         /// </summary>
         private static void DateValidityCheck(X509Certificate2 cert)
         {
-            DateTime certExpDate = cert.NotAfter;
-            TimeSpan rez = certExpDate.Subtract(DateTime.Now);
-            if (Math.Round(rez.TotalDays, 0) < 30)
+            TimeSpan remaining = cert.NotAfter.Subtract(DateTime.Now);
+            if (Math.Round(remaining.TotalDays, 0) < 30)
             {
-                System.Windows.Forms.MessageBox.Show("Certifikat vam poteče v " + Math.Round(rez.TotalDays, 0).ToString() + " dneh. " + Environment.NewLine + "Kontaktirajete agencijo, ki vam je izdala certifikat.", "Veljavnost certifikata", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
+                System.Windows.Forms.MessageBox.Show("Certifikat vam poteče v " + Math.Round(remaining.TotalDays, 0).ToString() + " dneh. " + Environment.NewLine + "Kontaktirajete agencijo, ki vam je izdala certifikat.", "Veljavnost certifikata", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
             }
         }
 
         /// <summary>
         /// Returns null rather than throwing when no certificate has this thumbprint.
         /// </summary>
-        internal static X509Certificate2 GetCertificate(string value)
+        internal static X509Certificate2 GetCertificate(string thumbprint)
         {
             X509Store certStore = new X509Store(StoreName.My, StoreLocation.CurrentUser);
             certStore.Open(OpenFlags.ReadWrite | OpenFlags.OpenExistingOnly);
 
-            X509Certificate2Collection colCert = certStore.Certificates.Find(X509FindType.FindByThumbprint, value, false);
+            X509Certificate2Collection foundCerts = certStore.Certificates.Find(X509FindType.FindByThumbprint, thumbprint, false);
 
             certStore.Close();
 
-            return colCert.Count == 0 ? null : colCert[0];
+            return foundCerts.Count == 0 ? null : foundCerts[0];
         }
     }
 }
