@@ -45,11 +45,11 @@ namespace calneLio
 
         internal static String SignPDFDocFile(calneLio.comVisible.ILocation location, String signReason, String pdfToSignFile)
         {
-            X509CertificateParser cp = new X509CertificateParser();
-            X509Certificate[] chain = new X509Certificate[] { cp.ReadCertificate(Cert.RawData) };
+            X509CertificateParser certificateParser = new X509CertificateParser();
+            X509Certificate[] chain = new X509Certificate[] { certificateParser.ReadCertificate(Cert.RawData) };
             // This uses the field cert rather than the Cert property, so it depends on the
             // previous line having already filled it through Cert.
-            IExternalSignature signME = new X509Certificate2Signature(cert, "SHA-256");
+            IExternalSignature externalSignature = new X509Certificate2Signature(cert, "SHA-256");
 
             PdfReader pdfReader = new PdfReader(pdfToSignFile);
             MemoryStream signatureMemStream = new MemoryStream();
@@ -63,17 +63,17 @@ namespace calneLio
 
             // No CRL, OCSP or timestamp is embedded, and a zero size estimate leaves the signature
             // size to the library.
-            MakeSignature.SignDetached(appearance, signME, chain, null, null, null, 0, CryptoStandard.Cms);
+            MakeSignature.SignDetached(appearance, externalSignature, chain, null, null, null, 0, CryptoStandard.Cms);
 
 
             // The signed bytes are copied out of the appearance's output stream before the stamper
             // is closed.
-            MemoryStream fileStream = new MemoryStream(signatureMemStream.ToArray());
-            fileStream.Seek(0, SeekOrigin.Begin);
+            MemoryStream signedPdfStream = new MemoryStream(signatureMemStream.ToArray());
+            signedPdfStream.Seek(0, SeekOrigin.Begin);
 
             pdfStamper.Close();
 
-            return Convert.ToBase64String(ReadFully(fileStream));
+            return Convert.ToBase64String(ReadFully(signedPdfStream));
         }
 
 
@@ -99,7 +99,7 @@ namespace calneLio
             // non-empty and the dialog when it is empty.
             Thumbprint = thumbprint;
 
-            X509CertificateParser cp = new X509CertificateParser();
+            X509CertificateParser certificateParser = new X509CertificateParser();
             if (Cert == null)
             {
                 if (!String.IsNullOrEmpty(Thumbprint))
@@ -108,9 +108,9 @@ namespace calneLio
                 }
                 else throw new Exception("Na postaji ni nobenega certifikata za podpisovanje!");
             }
-            X509Certificate[] chain = new X509Certificate[] { cp.ReadCertificate(Cert.RawData) };
+            X509Certificate[] chain = new X509Certificate[] { certificateParser.ReadCertificate(Cert.RawData) };
             thumbprint = Cert.Thumbprint;
-            IExternalSignature signME = new X509Certificate2Signature(cert, "SHA-256");
+            IExternalSignature externalSignature = new X509Certificate2Signature(cert, "SHA-256");
 
             PdfReader pdfReader = new PdfReader(byteArrayPdf);
             MemoryStream signatureMemStream = new MemoryStream();
@@ -142,15 +142,15 @@ namespace calneLio
 
             appearance.Layer2Text = text;
 
-            MakeSignature.SignDetached(appearance, signME, chain, null, null, null, 0, CryptoStandard.Cms);
+            MakeSignature.SignDetached(appearance, externalSignature, chain, null, null, null, 0, CryptoStandard.Cms);
 
 
-            MemoryStream fileStream = new MemoryStream(signatureMemStream.ToArray());
-            fileStream.Seek(0, SeekOrigin.Begin);
+            MemoryStream signedPdfStream = new MemoryStream(signatureMemStream.ToArray());
+            signedPdfStream.Seek(0, SeekOrigin.Begin);
 
             pdfStamper.Close();
 
-            return ReadFully(fileStream);
+            return ReadFully(signedPdfStream);
         }
 
 
@@ -177,7 +177,7 @@ namespace calneLio
                     KeyContainerName =
                         oldrsa.CspKeyContainerInfo.KeyContainerName,
                     KeyNumber = oldrsa.CspKeyContainerInfo.KeyNumber
-                        == KeyNumber.Exchange ? 1 : 2
+                        == KeyNumber.Exchange ? (int)KeyNumber.Exchange : (int)KeyNumber.Signature
                 }
             );
 
@@ -214,8 +214,7 @@ namespace calneLio
             keyInfo.AddClause(clause);
 
             // The public key is also published as a raw RSAKeyValue next to the X509Data.
-            RSAKeyValue clause2 = new RSAKeyValue((RSA)((RSACryptoServiceProvider)cert.PublicKey.Key));
-            keyInfo.AddClause(clause2);
+            keyInfo.AddClause(new RSAKeyValue((RSACryptoServiceProvider)cert.PublicKey.Key));
             signedXml.KeyInfo = keyInfo;
 
 
@@ -224,11 +223,9 @@ namespace calneLio
             // this Signature element when the digest is computed.
             reference.Uri = "";
 
-            XmlDsigEnvelopedSignatureTransform env = new XmlDsigEnvelopedSignatureTransform();
-            reference.AddTransform(env);
+            reference.AddTransform(new XmlDsigEnvelopedSignatureTransform());
 
-            var c14Transform = new XmlDsigC14NTransform();
-            reference.AddTransform(c14Transform);
+            reference.AddTransform(new XmlDsigC14NTransform());
             signedXml.AddReference(reference);
 
 
