@@ -536,13 +536,13 @@ namespace Bravinex.eHealthPlatform.IK.Helpers
             try
             {
                 // check ZZZS-CA
-                X509Certificate2 p1 = new X509Certificate2(IK.Properties.Resources.ZZZS_CA);
+                X509Certificate2 caCertificate = new X509Certificate2(IK.Properties.Resources.ZZZS_CA);
                 // A serial-number search with validOnly true counts only certificates that are
                 // currently valid. An expired copy already in the store therefore does not count
                 // as installed, and an install is attempted. Adding a root to the CurrentUser Root
                 // store normally makes Windows ask the user to confirm, which the message box text
                 // refers to.
-                if (store.Certificates.Find(X509FindType.FindBySerialNumber, p1.SerialNumber, true).Count == 0)
+                if (store.Certificates.Find(X509FindType.FindBySerialNumber, caCertificate.SerialNumber, true).Count == 0)
                 {
                     // The explanatory message is shown at most once per call. After the first one
                     // the flag becomes true, so later certificates are installed without another
@@ -550,7 +550,7 @@ namespace Bravinex.eHealthPlatform.IK.Helpers
                     // Install method.
                     if (!auxSilentInstall)
                     {
-                        MessageBox.Show("Za delo s sistemi eZdravja je potrebna namestitev korenskega digitalnega potrdila.\n\n" + p1.Subject +
+                        MessageBox.Show("Za delo s sistemi eZdravja je potrebna namestitev korenskega digitalnega potrdila.\n\n" + caCertificate.Subject +
                         "\n\nČe ga želite namestiti sedaj, v naslednjem pogovornem oknu potrdite začetek postopka namestitve.",
                         "Namestitev korenskega digitalnega potrdila", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
                         auxSilentInstall = true;
@@ -560,19 +560,19 @@ namespace Bravinex.eHealthPlatform.IK.Helpers
                     // The store is already open ReadWrite from before the try block. This repeated
                     // Open is made on the same open store.
                     store.Open(OpenFlags.ReadWrite);
-                    store.Add(p1);
+                    store.Add(caCertificate);
                 }
                 // This is logged even when store.Add was not reached, and it does not confirm that
                 // the user accepted the system prompt.
                 Log.Info("Korenski certifikat (ZZZS-CA) je nameščen.");
 
                 // check ZZZS-CA-G2
-                p1 = new X509Certificate2(IK.Properties.Resources.ZZZS_CA_G2);
-                if (store.Certificates.Find(X509FindType.FindBySerialNumber, p1.SerialNumber, true).Count == 0)
+                caCertificate = new X509Certificate2(IK.Properties.Resources.ZZZS_CA_G2);
+                if (store.Certificates.Find(X509FindType.FindBySerialNumber, caCertificate.SerialNumber, true).Count == 0)
                 {
                     if (!auxSilentInstall)
                     {
-                        MessageBox.Show("Za delo s sistemi eZdravja je potrebna namestitev korenskega digitalnega potrdila.\n\n" + p1.Subject +
+                        MessageBox.Show("Za delo s sistemi eZdravja je potrebna namestitev korenskega digitalnega potrdila.\n\n" + caCertificate.Subject +
                         "\n\nČe ga želite namestiti sedaj, v naslednjem pogovornem oknu potrdite začetek postopka namestitve.",
                         "Namestitev korenskega digitalnega potrdila", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
                         auxSilentInstall = true;
@@ -580,7 +580,7 @@ namespace Bravinex.eHealthPlatform.IK.Helpers
 
                     Log.Warn("Korenski certifikat (ZZZS-CA G2) ni nameščen. Nameščam...");
                     store.Open(OpenFlags.ReadWrite);
-                    store.Add(p1);
+                    store.Add(caCertificate);
                 }
                 Log.Info("Korenski certifikat (ZZZS-CA G2) je nameščen.");
             }
@@ -612,12 +612,12 @@ namespace Bravinex.eHealthPlatform.IK.Helpers
             try
             {
                 // check POSTArCA Root
-                X509Certificate2 p1 = new X509Certificate2(IK.Properties.Resources.POSTArCA_Root);
-                if (store.Certificates.Find(X509FindType.FindBySerialNumber, p1.SerialNumber, true).Count == 0)
+                X509Certificate2 caCertificate = new X509Certificate2(IK.Properties.Resources.POSTArCA_Root);
+                if (store.Certificates.Find(X509FindType.FindBySerialNumber, caCertificate.SerialNumber, true).Count == 0)
                 {
                     if (!auxSilentInstall)
                     {
-                        MessageBox.Show("Za delo s sistemi eZdravja je potrebna namestitev korenskega digitalnega potrdila.\n\n" + p1.Subject +
+                        MessageBox.Show("Za delo s sistemi eZdravja je potrebna namestitev korenskega digitalnega potrdila.\n\n" + caCertificate.Subject +
                         "\n\nČe ga želite namestiti sedaj, v naslednjem pogovornem oknu potrdite začetek postopka namestitve.",
                         "Namestitev korenskega digitalnega potrdila", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
                         auxSilentInstall = true;
@@ -625,7 +625,7 @@ namespace Bravinex.eHealthPlatform.IK.Helpers
 
                     Log.Warn("Korenski certifikat (POSTArCA Root) ni nameščen. Nameščam...");
                     store.Open(OpenFlags.ReadWrite);
-                    store.Add(p1);
+                    store.Add(caCertificate);
                 }
                 Log.Info("Korenski certifikat (POSTArCA Root) je nameščen.");
             }
@@ -640,12 +640,12 @@ namespace Bravinex.eHealthPlatform.IK.Helpers
             try
             {
                 // check POSTArCA-G2
-                X509Certificate2 p1 = new X509Certificate2(IK.Properties.Resources.POSTArCA_G2);
-                if (store.Certificates.Find(X509FindType.FindBySerialNumber, p1.SerialNumber, true).Count == 0)
+                X509Certificate2 caCertificate = new X509Certificate2(IK.Properties.Resources.POSTArCA_G2);
+                if (store.Certificates.Find(X509FindType.FindBySerialNumber, caCertificate.SerialNumber, true).Count == 0)
                 {
                     if (!auxSilentInstall)
                     {
-                        MessageBox.Show("Za delo s sistemi eZdravja je potrebna namestitev korenskega digitalnega potrdila.\n\n" + p1.Subject +
+                        MessageBox.Show("Za delo s sistemi eZdravja je potrebna namestitev korenskega digitalnega potrdila.\n\n" + caCertificate.Subject +
                         "\n\nČe ga želite namestiti sedaj, v naslednjem pogovornem oknu potrdite začetek postopka namestitve.",
                         "Namestitev korenskega digitalnega potrdila", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
                         // This flag is shared with the Root block above. If a message was already
@@ -655,7 +655,7 @@ namespace Bravinex.eHealthPlatform.IK.Helpers
 
                     Log.Warn("Korenski certifikat (POSTArCA G2) ni nameščen. Nameščam...");
                     store.Open(OpenFlags.ReadWrite);
-                    store.Add(p1);
+                    store.Add(caCertificate);
                 }
                 Log.Info("Korenski certifikat (POSTArCA G2) je nameščen.");
             }
@@ -691,12 +691,12 @@ namespace Bravinex.eHealthPlatform.IK.Helpers
             try
             {
                 // check Rekono_RSA_RootCA_QC.cer
-                X509Certificate2 p1 = new X509Certificate2(IK.Properties.Resources.Rekono_RSA_RootCA_QC);
-                if (store.Certificates.Find(X509FindType.FindBySerialNumber, p1.SerialNumber, true).Count == 0)
+                X509Certificate2 caCertificate = new X509Certificate2(IK.Properties.Resources.Rekono_RSA_RootCA_QC);
+                if (store.Certificates.Find(X509FindType.FindBySerialNumber, caCertificate.SerialNumber, true).Count == 0)
                 {
                     if (!auxSilentInstall)
                     {
-                        MessageBox.Show("Za delo s sistemi eZdravja je potrebna namestitev korenskega digitalnega potrdila.\n\n" + p1.Subject +
+                        MessageBox.Show("Za delo s sistemi eZdravja je potrebna namestitev korenskega digitalnega potrdila.\n\n" + caCertificate.Subject +
                         "\n\nČe ga želite namestiti sedaj, v naslednjem pogovornem oknu potrdite začetek postopka namestitve.",
                         "Namestitev korenskega digitalnega potrdila", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
                         auxSilentInstall = true;
@@ -704,7 +704,7 @@ namespace Bravinex.eHealthPlatform.IK.Helpers
 
                     Log.Warn("Korenski certifikat (Rekono RSA RootCA-QC) ni nameščen. Nameščam...");
                     store.Open(OpenFlags.ReadWrite);
-                    store.Add(p1);
+                    store.Add(caCertificate);
                 }
                 Log.Info("Korenski certifikat (Rekono RSA RootCA-QC) je nameščen.");
             }
@@ -718,12 +718,12 @@ namespace Bravinex.eHealthPlatform.IK.Helpers
             store.Open(OpenFlags.ReadWrite);
             try
             {  // check RekonoSign_RSA_QC_CA1.cer
-                X509Certificate2 p1 = new X509Certificate2(IK.Properties.Resources.RekonoSign_RSA_QC_CA1);
-                if (store.Certificates.Find(X509FindType.FindBySerialNumber, p1.SerialNumber, true).Count == 0)
+                X509Certificate2 caCertificate = new X509Certificate2(IK.Properties.Resources.RekonoSign_RSA_QC_CA1);
+                if (store.Certificates.Find(X509FindType.FindBySerialNumber, caCertificate.SerialNumber, true).Count == 0)
                 {
                     if (!auxSilentInstall)
                     {
-                        MessageBox.Show("Za delo s sistemi eZdravja je potrebna namestitev korenskega digitalnega potrdila.\n\n" + p1.Subject +
+                        MessageBox.Show("Za delo s sistemi eZdravja je potrebna namestitev korenskega digitalnega potrdila.\n\n" + caCertificate.Subject +
                         "\n\nČe ga želite namestiti sedaj, v naslednjem pogovornem oknu potrdite začetek postopka namestitve.",
                         "Namestitev korenskega digitalnega potrdila", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
                         auxSilentInstall = true;
@@ -731,18 +731,18 @@ namespace Bravinex.eHealthPlatform.IK.Helpers
 
                     Log.Warn("Korenski certifikat (RekonoSign RSA QC CA1) ni nameščen. Nameščam...");
                     store.Open(OpenFlags.ReadWrite);
-                    store.Add(p1);
+                    store.Add(caCertificate);
                 }
                 Log.Info("Korenski certifikat (RekonoSign RSA QC CA1) je nameščen.");
 
 
                 // check RekonoSign_RSA_QC_CA2
-                p1 = new X509Certificate2(IK.Properties.Resources.RekonoSign_RSA_QC_CA2);
-                if (store.Certificates.Find(X509FindType.FindBySerialNumber, p1.SerialNumber, true).Count == 0)
+                caCertificate = new X509Certificate2(IK.Properties.Resources.RekonoSign_RSA_QC_CA2);
+                if (store.Certificates.Find(X509FindType.FindBySerialNumber, caCertificate.SerialNumber, true).Count == 0)
                 {
                     if (!auxSilentInstall)
                     {
-                        MessageBox.Show("Za delo s sistemi eZdravja je potrebna namestitev korenskega digitalnega potrdila.\n\n" + p1.Subject +
+                        MessageBox.Show("Za delo s sistemi eZdravja je potrebna namestitev korenskega digitalnega potrdila.\n\n" + caCertificate.Subject +
                         "\n\nČe ga želite namestiti sedaj, v naslednjem pogovornem oknu potrdite začetek postopka namestitve.",
                         "Namestitev korenskega digitalnega potrdila", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
                         auxSilentInstall = true;
@@ -750,17 +750,17 @@ namespace Bravinex.eHealthPlatform.IK.Helpers
 
                     Log.Warn("Korenski certifikat (RekonoSign RSA QC CA2) ni nameščen. Nameščam...");
                     store.Open(OpenFlags.ReadWrite);
-                    store.Add(p1);
+                    store.Add(caCertificate);
                 }
                 Log.Info("Korenski certifikat (RekonoSign RSA QC CA2) je nameščen.");
 
                 // check RekonoSign_RSA_QC_CA3
-                p1 = new X509Certificate2(IK.Properties.Resources.RekonoSign_RSA_QC_CA3);
-                if (store.Certificates.Find(X509FindType.FindBySerialNumber, p1.SerialNumber, true).Count == 0)
+                caCertificate = new X509Certificate2(IK.Properties.Resources.RekonoSign_RSA_QC_CA3);
+                if (store.Certificates.Find(X509FindType.FindBySerialNumber, caCertificate.SerialNumber, true).Count == 0)
                 {
                     if (!auxSilentInstall)
                     {
-                        MessageBox.Show("Za delo s sistemi eZdravja je potrebna namestitev korenskega digitalnega potrdila.\n\n" + p1.Subject +
+                        MessageBox.Show("Za delo s sistemi eZdravja je potrebna namestitev korenskega digitalnega potrdila.\n\n" + caCertificate.Subject +
                         "\n\nČe ga želite namestiti sedaj, v naslednjem pogovornem oknu potrdite začetek postopka namestitve.",
                         "Namestitev korenskega digitalnega potrdila", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
                         auxSilentInstall = true;
@@ -768,7 +768,7 @@ namespace Bravinex.eHealthPlatform.IK.Helpers
 
                     Log.Warn("Korenski certifikat (RekonoSign RSA QC CA3) ni nameščen. Nameščam...");
                     store.Open(OpenFlags.ReadWrite);
-                    store.Add(p1);
+                    store.Add(caCertificate);
                 }
                 // The log text says "CA23", but the certificate checked is the CA3 resource.
                 Log.Info("Korenski certifikat (RekonoSign RSA QC CA23) je nameščen.");
@@ -803,12 +803,12 @@ namespace Bravinex.eHealthPlatform.IK.Helpers
             try
             {
                 // check Rekono RSA Root CA.cer
-                X509Certificate2 p1 = new X509Certificate2(IK.Properties.Resources.Rekono_RSA_Root_CA);
-                if (store.Certificates.Find(X509FindType.FindBySerialNumber, p1.SerialNumber, true).Count == 0)
+                X509Certificate2 caCertificate = new X509Certificate2(IK.Properties.Resources.Rekono_RSA_Root_CA);
+                if (store.Certificates.Find(X509FindType.FindBySerialNumber, caCertificate.SerialNumber, true).Count == 0)
                 {
                     if (!auxSilentInstall)
                     {
-                        MessageBox.Show("Za delo s sistemi eZdravja je potrebna namestitev korenskega digitalnega potrdila.\n\n" + p1.Subject +
+                        MessageBox.Show("Za delo s sistemi eZdravja je potrebna namestitev korenskega digitalnega potrdila.\n\n" + caCertificate.Subject +
                         "\n\nČe ga želite namestiti sedaj, v naslednjem pogovornem oknu potrdite začetek postopka namestitve.",
                         "Namestitev korenskega digitalnega potrdila", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
                         auxSilentInstall = true;
@@ -816,7 +816,7 @@ namespace Bravinex.eHealthPlatform.IK.Helpers
 
                     Log.Warn("Korenski certifikat (Rekono RSA Root CA) ni nameščen. Nameščam...");
                     store.Open(OpenFlags.ReadWrite);
-                    store.Add(p1);
+                    store.Add(caCertificate);
                 }
                 Log.Info("Korenski certifikat (Rekono RSA Root CA) je nameščen.");
             }
@@ -831,12 +831,12 @@ namespace Bravinex.eHealthPlatform.IK.Helpers
             try
             {
                 // check RekonoSign_RSA_CA1.cer
-                X509Certificate2 p1 = new X509Certificate2(IK.Properties.Resources.RekonoSign_RSA_CA1);
-                if (store.Certificates.Find(X509FindType.FindBySerialNumber, p1.SerialNumber, true).Count == 0)
+                X509Certificate2 caCertificate = new X509Certificate2(IK.Properties.Resources.RekonoSign_RSA_CA1);
+                if (store.Certificates.Find(X509FindType.FindBySerialNumber, caCertificate.SerialNumber, true).Count == 0)
                 {
                     if (!auxSilentInstall)
                     {
-                        MessageBox.Show("Za delo s sistemi eZdravja je potrebna namestitev korenskega digitalnega potrdila.\n\n" + p1.Subject +
+                        MessageBox.Show("Za delo s sistemi eZdravja je potrebna namestitev korenskega digitalnega potrdila.\n\n" + caCertificate.Subject +
                         "\n\nČe ga želite namestiti sedaj, v naslednjem pogovornem oknu potrdite začetek postopka namestitve.",
                         "Namestitev korenskega digitalnega potrdila", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
                         auxSilentInstall = true;
@@ -844,18 +844,18 @@ namespace Bravinex.eHealthPlatform.IK.Helpers
 
                     Log.Warn("Korenski certifikat (RekonoSign RSA CA1) ni nameščen. Nameščam...");
                     store.Open(OpenFlags.ReadWrite);
-                    store.Add(p1);
+                    store.Add(caCertificate);
                 }
                 Log.Info("Korenski certifikat (RekonoSign RSA CA1) je nameščen.");
 
 
                 // check RekonoSign_RSA_CA2.cer
-                p1 = new X509Certificate2(IK.Properties.Resources.RekonoSign_RSA_CA2);
-                if (store.Certificates.Find(X509FindType.FindBySerialNumber, p1.SerialNumber, true).Count == 0)
+                caCertificate = new X509Certificate2(IK.Properties.Resources.RekonoSign_RSA_CA2);
+                if (store.Certificates.Find(X509FindType.FindBySerialNumber, caCertificate.SerialNumber, true).Count == 0)
                 {
                     if (!auxSilentInstall)
                     {
-                        MessageBox.Show("Za delo s sistemi eZdravja je potrebna namestitev korenskega digitalnega potrdila.\n\n" + p1.Subject +
+                        MessageBox.Show("Za delo s sistemi eZdravja je potrebna namestitev korenskega digitalnega potrdila.\n\n" + caCertificate.Subject +
                         "\n\nČe ga želite namestiti sedaj, v naslednjem pogovornem oknu potrdite začetek postopka namestitve.",
                         "Namestitev korenskega digitalnega potrdila", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
                         auxSilentInstall = true;
@@ -863,17 +863,17 @@ namespace Bravinex.eHealthPlatform.IK.Helpers
 
                     Log.Warn("Korenski certifikat (RekonoSign RSA CA2) ni nameščen. Nameščam...");
                     store.Open(OpenFlags.ReadWrite);
-                    store.Add(p1);
+                    store.Add(caCertificate);
                 }
                 Log.Info("Korenski certifikat (RekonoSign RSA CA2) je nameščen.");
 
                 // check RekonoSign_RSA_CA3.cer
-                p1 = new X509Certificate2(IK.Properties.Resources.RekonoSign_RSA_CA3);
-                if (store.Certificates.Find(X509FindType.FindBySerialNumber, p1.SerialNumber, true).Count == 0)
+                caCertificate = new X509Certificate2(IK.Properties.Resources.RekonoSign_RSA_CA3);
+                if (store.Certificates.Find(X509FindType.FindBySerialNumber, caCertificate.SerialNumber, true).Count == 0)
                 {
                     if (!auxSilentInstall)
                     {
-                        MessageBox.Show("Za delo s sistemi eZdravja je potrebna namestitev korenskega digitalnega potrdila.\n\n" + p1.Subject +
+                        MessageBox.Show("Za delo s sistemi eZdravja je potrebna namestitev korenskega digitalnega potrdila.\n\n" + caCertificate.Subject +
                         "\n\nČe ga želite namestiti sedaj, v naslednjem pogovornem oknu potrdite začetek postopka namestitve.",
                         "Namestitev korenskega digitalnega potrdila", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
                         auxSilentInstall = true;
@@ -881,7 +881,7 @@ namespace Bravinex.eHealthPlatform.IK.Helpers
 
                     Log.Warn("Korenski certifikat (RekonoSign RSA CA3) ni nameščen. Nameščam...");
                     store.Open(OpenFlags.ReadWrite);
-                    store.Add(p1);
+                    store.Add(caCertificate);
                 }
                 Log.Info("Korenski certifikat (RekonoSign RSA CA3) je nameščen.");
             }
@@ -902,12 +902,12 @@ namespace Bravinex.eHealthPlatform.IK.Helpers
             try
             {
                 // check GoDaddyRootG2.cer
-                X509Certificate2 p1 = new X509Certificate2(IK.Properties.Resources.GoDaddyRootG2);
-                if (store.Certificates.Find(X509FindType.FindBySerialNumber, p1.SerialNumber, true).Count == 0)
+                X509Certificate2 caCertificate = new X509Certificate2(IK.Properties.Resources.GoDaddyRootG2);
+                if (store.Certificates.Find(X509FindType.FindBySerialNumber, caCertificate.SerialNumber, true).Count == 0)
                 {
                     if (!auxSilentInstall)
                     {
-                        MessageBox.Show("Za delo s sistemi eZdravja je potrebna namestitev korenskega digitalnega potrdila.\n\n" + p1.Subject +
+                        MessageBox.Show("Za delo s sistemi eZdravja je potrebna namestitev korenskega digitalnega potrdila.\n\n" + caCertificate.Subject +
                         "\n\nČe ga želite namestiti sedaj, v naslednjem pogovornem oknu potrdite začetek postopka namestitve.",
                         "Namestitev korenskega digitalnega potrdila", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
                         auxSilentInstall = true;
@@ -915,7 +915,7 @@ namespace Bravinex.eHealthPlatform.IK.Helpers
 
                     Log.Warn("Korenski certifikat (GoDaddyRootG2 Root) ni nameščen. Nameščam...");
                     store.Open(OpenFlags.ReadWrite);
-                    store.Add(p1);
+                    store.Add(caCertificate);
                 }
                 Log.Info("Korenski certifikat (GoDaddyRootG2 Root) je nameščen.");
             }
@@ -931,12 +931,12 @@ namespace Bravinex.eHealthPlatform.IK.Helpers
             try
             {
                   // check GoDaddyG2.cer
-                X509Certificate2 p1 = new X509Certificate2(IK.Properties.Resources.GoDaddyG2);
-                if (store.Certificates.Find(X509FindType.FindBySerialNumber, p1.SerialNumber, true).Count == 0)
+                X509Certificate2 caCertificate = new X509Certificate2(IK.Properties.Resources.GoDaddyG2);
+                if (store.Certificates.Find(X509FindType.FindBySerialNumber, caCertificate.SerialNumber, true).Count == 0)
                 {
                     if (!auxSilentInstall)
                     {
-                        MessageBox.Show("Za delo s sistemi eZdravja je potrebna namestitev korenskega digitalnega potrdila.\n\n" + p1.Subject +
+                        MessageBox.Show("Za delo s sistemi eZdravja je potrebna namestitev korenskega digitalnega potrdila.\n\n" + caCertificate.Subject +
                         "\n\nČe ga želite namestiti sedaj, v naslednjem pogovornem oknu potrdite začetek postopka namestitve.",
                         "Namestitev korenskega digitalnega potrdila", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
                         auxSilentInstall = true;
@@ -944,7 +944,7 @@ namespace Bravinex.eHealthPlatform.IK.Helpers
 
                     Log.Warn("Korenski certifikat (GoDaddyG2 G2) ni nameščen. Nameščam...");
                     store.Open(OpenFlags.ReadWrite);
-                    store.Add(p1);
+                    store.Add(caCertificate);
                 }
                 Log.Info("Korenski certifikat (GoDaddyG2 G2) je nameščen.");
             }
@@ -995,16 +995,15 @@ namespace Bravinex.eHealthPlatform.IK.Helpers
             }
 
             // create SignedXML object with our signature         
-            System.Security.Cryptography.Xml.SignedXml sxml = new System.Security.Cryptography.Xml.SignedXml();
+            System.Security.Cryptography.Xml.SignedXml signedXml = new System.Security.Cryptography.Xml.SignedXml();
 
             // signing key
             // get the RSA private key for PK signing (a CryptoAPI or a CNG key)
-            RSA provider = certificate.GetRSAPrivateKey();
-            sxml.SigningKey = provider;
+            signedXml.SigningKey = certificate.GetRSAPrivateKey();
 
             // read signed document
-            System.Xml.XmlDocument document1 = new System.Xml.XmlDocument();
-            document1.LoadXml(document);
+            System.Xml.XmlDocument documentXml = new System.Xml.XmlDocument();
+            documentXml.LoadXml(document);
 
 
             // data object - object holding the content
@@ -1013,17 +1012,17 @@ namespace Bravinex.eHealthPlatform.IK.Helpers
             // The loaded document's child nodes become the content of the ds:Object element. The
             // signature therefore carries the document inside it, and the document is not signed
             // in place.
-            dataObject.Data = document1.ChildNodes;
+            dataObject.Data = documentXml.ChildNodes;
             // The reference URI is built from this Id, giving "#message". Any code that verifies
             // the signature has to resolve the same Id, so this value and the reference must be
             // changed together.
             dataObject.Id = "message";
-            sxml.AddObject(dataObject);
+            signedXml.AddObject(dataObject);
 
             // binding to the content - attach an assertion that the data in this reference will be signed
             System.Security.Cryptography.Xml.Reference reference = new System.Security.Cryptography.Xml.Reference();
             reference.Uri = "#" + dataObject.Id;
-            sxml.AddReference(reference);
+            signedXml.AddReference(reference);
 
             // add public key so signature can be verified at remote endpoint
             // https://msdn.microsoft.com/en-us/library/system.security.cryptography.xml.keyinfo(v=vs.110).aspx
@@ -1032,13 +1031,13 @@ namespace Bravinex.eHealthPlatform.IK.Helpers
             // back from ds:Signature/ds:KeyInfo/ds:X509Data/ds:X509Certificate, so the two methods
             // rely on this layout.
             keyInfo.AddClause(new System.Security.Cryptography.Xml.KeyInfoX509Data(certificate));
-            sxml.KeyInfo = keyInfo;
+            signedXml.KeyInfo = keyInfo;
 
             // Request the signature object to be created    
-            sxml.TryComputeSignature();
+            signedXml.TryComputeSignature();
 
             // return signature
-            return sxml.GetXml().OuterXml;
+            return signedXml.GetXml().OuterXml;
         }
 
         /// <summary>
