@@ -326,9 +326,9 @@ namespace Bravinex.eHealthPlatform.IK.VarnostnaShema
                 {
                     Uri vsSTSUri = new Uri(VarnostnaShema.vsSTSUrl);
                     Log.Debug("URI = " + vsSTSUri.AbsoluteUri);
-                    ServicePoint existingSP1 = ServicePointManager.FindServicePoint(vsSTSUri);
-                    if (existingSP1 != null)
-                        Log.Debug("SP1.HC = " + existingSP1.GetHashCode());
+                    ServicePoint existingServicePoint = ServicePointManager.FindServicePoint(vsSTSUri);
+                    if (existingServicePoint != null)
+                        Log.Debug("SP1.HC = " + existingServicePoint.GetHashCode());
                     Log.Debug("SP1.HC = " + req.ServicePoint.GetHashCode());
                     Log.Debug("SPM.MSPIT = " + ServicePointManager.MaxServicePointIdleTime);
                     Log.Debug("SP.MIT = " + req.ServicePoint.MaxIdleTime);
@@ -353,8 +353,7 @@ namespace Bravinex.eHealthPlatform.IK.VarnostnaShema
                 {
                     using (StreamReader rd = new StreamReader(serviceRes.GetResponseStream()))
                     {
-                        var doc = rd.ReadToEnd();
-                        samlToken.LoadXml(doc);
+                        samlToken.LoadXml(rd.ReadToEnd());
                     }
                 }
 
@@ -379,7 +378,7 @@ namespace Bravinex.eHealthPlatform.IK.VarnostnaShema
                 // unrecognized hosts have none at all.
                 bool valid = false;
 
-                XmlDocument samlTokenWOut = new XmlDocument();
+                XmlDocument samlTokenCopy = new XmlDocument();
 
                 XmlNode samlTokenNode;
                 // IH-based applications keep only the RequestedSecurityToken, and all others keep
@@ -399,26 +398,26 @@ namespace Bravinex.eHealthPlatform.IK.VarnostnaShema
                 // Verification runs on this standalone copy. RemoveSignatureValue later overwrites
                 // the signature value inside samlTokenNode, which still belongs to samlToken, and
                 // that change does not reach this copy.
-                samlTokenWOut.LoadXml(samlTokenNode.OuterXml);
+                samlTokenCopy.LoadXml(samlTokenNode.OuterXml);
 
                 // Preveri s potrdilom VS STS 2024.
                 if (!valid && vsSTSCert2024 != null)
                 {
-                    valid = SignatureVerification.VerifyXmlSignature(samlTokenWOut, vsSTSCert2024, xmlNamespaceManager);
+                    valid = SignatureVerification.VerifyXmlSignature(samlTokenCopy, vsSTSCert2024, xmlNamespaceManager);
                     Log.Debug(string.Format("Preverjanje SAML žetona s STS potrdilom ({0}) je {1}.", vsSTSCert2024.Subject, valid ? "uspelo" : "spodletelo"));
                 }
 
                 // Preveri s potrdilom VS STS 2020.
                 if (!valid && vsSTSCert2020 != null)
                 {
-                    valid = SignatureVerification.VerifyXmlSignature(samlTokenWOut, vsSTSCert2020, xmlNamespaceManager);
+                    valid = SignatureVerification.VerifyXmlSignature(samlTokenCopy, vsSTSCert2020, xmlNamespaceManager);
                     Log.Debug(string.Format("Preverjanje SAML žetona s STS potrdilom ({0}) je {1}.", vsSTSCert2020.Subject, valid ? "uspelo" : "spodletelo"));
                 }
 
                 // Preveri s starim VS STS potrdilom.
                 if (!valid && vsSTSCert != null)
                 {
-                    valid = SignatureVerification.VerifyXmlSignature(samlTokenWOut, vsSTSCert, xmlNamespaceManager);
+                    valid = SignatureVerification.VerifyXmlSignature(samlTokenCopy, vsSTSCert, xmlNamespaceManager);
                     Log.Debug(string.Format("Preverjanje SAML žetona s STS potrdilom ({0}) je {1}.", vsSTSCert.Subject, valid ? "uspelo" : "spodletelo"));
                 }
 
@@ -430,7 +429,7 @@ namespace Bravinex.eHealthPlatform.IK.VarnostnaShema
                     X509Certificate serverCert = req.ServicePoint.Certificate;
                     if (serverCert != null)
                     {
-                        valid = SignatureVerification.VerifyXmlSignature(samlTokenWOut, new X509Certificate2(serverCert), xmlNamespaceManager);
+                        valid = SignatureVerification.VerifyXmlSignature(samlTokenCopy, new X509Certificate2(serverCert), xmlNamespaceManager);
                         Log.Debug(string.Format("Preverjanje SAML žetona s strežniškim potrdilom ({0}) je {1}.", serverCert.Subject, valid ? "uspelo" : "spodletelo"));
                     }
                 }
@@ -525,7 +524,6 @@ namespace Bravinex.eHealthPlatform.IK.VarnostnaShema
                     {
                         if (serviceRes != null)
                         {
-                            var httpWebResponse = (HttpWebResponse)serviceRes;
                             using (Stream errStream = serviceRes.GetResponseStream())
                             {
                                 using (StreamReader rd = new StreamReader(errStream))
@@ -627,13 +625,12 @@ namespace Bravinex.eHealthPlatform.IK.VarnostnaShema
                     xEnvelope.Save(stream);
                 }
 
-                XmlDocument samlToken = new XmlDocument();
+                XmlDocument pingResponse = new XmlDocument();
                 using (WebResponse serviceRes = req.GetResponse())
                 {
                     using (StreamReader rd = new StreamReader(serviceRes.GetResponseStream()))
                     {
-                        var doc = rd.ReadToEnd();
-                        samlToken.LoadXml(doc);
+                        pingResponse.LoadXml(rd.ReadToEnd());
                     }
                 }
 
@@ -641,16 +638,16 @@ namespace Bravinex.eHealthPlatform.IK.VarnostnaShema
                 Log.Info("Received response from VS... ");
 
                 // Parse response
-                XmlNamespaceManager xmlNamespaceManager = PrepareNamespaceManager(samlToken);
+                XmlNamespaceManager xmlNamespaceManager = PrepareNamespaceManager(pingResponse);
 
-                string fault = HandleFault(samlToken, xmlNamespaceManager);
+                string fault = HandleFault(pingResponse, xmlNamespaceManager);
                 if (!string.IsNullOrEmpty(fault))
                 {
                     throw new Exception(fault);
                 }
 
                 // Test if there's a result
-                var resultNodes = samlToken.SelectNodes("//ns2:pingResponse/return", xmlNamespaceManager);
+                var resultNodes = pingResponse.SelectNodes("//ns2:pingResponse/return", xmlNamespaceManager);
                 // Exactly one return element is required; none or several throws the parse error.
                 // The result is true only when its text is exactly "2", and any other text returns
                 // false.
@@ -714,24 +711,24 @@ namespace Bravinex.eHealthPlatform.IK.VarnostnaShema
         {
             // This is an absolute path into the full response, so it needs the whole samlToken
             // document and not the extracted assertion.
-            XmlNode uastNode = samlToken.SelectSingleNode("/SOAP-ENV:Envelope/SOAP-ENV:Body/wst:RequestSecurityTokenResponseCollection/wst:RequestSecurityTokenResponse/wst:RequestedSecurityToken/saml:Assertion/saml:Conditions/@NotOnOrAfter",
+            XmlNode notOnOrAfterNode = samlToken.SelectSingleNode("/SOAP-ENV:Envelope/SOAP-ENV:Body/wst:RequestSecurityTokenResponseCollection/wst:RequestSecurityTokenResponse/wst:RequestedSecurityToken/saml:Assertion/saml:Conditions/@NotOnOrAfter",
                 xmlNamespaceManager);
 
-            if (uastNode == null)
+            if (notOnOrAfterNode == null)
             {
                 throw new Exception("Cannot find expiration node in the SAML token.");
             }
 
-            DateTime returnValue;
+            DateTime expirationDate;
             // DateTime.TryParse converts a UTC value with a trailing "Z" to local time, which
             // matches the DateTime.Now comparison in IsSamlTokenValid.
-            if (!DateTime.TryParse(uastNode.InnerText, out returnValue))
+            if (!DateTime.TryParse(notOnOrAfterNode.InnerText, out expirationDate))
             {
                 throw new Exception("Unable to parse expiration date in the SAML token.");
             }
 
-            Log.Info(string.Format("Expiration date in SAML assertion: {0}", returnValue));
-            return returnValue;
+            Log.Info(string.Format("Expiration date in SAML assertion: {0}", expirationDate));
+            return expirationDate;
         }
 
         /// <summary>
@@ -1378,17 +1375,17 @@ namespace Bravinex.eHealthPlatform.IK.VarnostnaShema
         public void CloseUserMessagesConnections(string b64EncodedCertPublicKey) 
         {
             var uri = new Uri(announcementServiceProxy.Url);
-            ServicePoint existingSP1 = ServicePointManager.FindServicePoint(uri);
-            if (existingSP1 != null)
+            ServicePoint existingServicePoint = ServicePointManager.FindServicePoint(uri);
+            if (existingServicePoint != null)
             {
                 Log.Info("Announcements URI = " + uri.AbsoluteUri);
-                Log.Info("Announcements SP1 = " + existingSP1.GetHashCode());
+                Log.Info("Announcements SP1 = " + existingServicePoint.GetHashCode());
                 // Closes the fixed announcements connection group, which all instances share
                 // through the static proxy.
-                existingSP1.CloseConnectionGroup(announcementServiceProxy.ConnectionGroupName);
+                existingServicePoint.CloseConnectionGroup(announcementServiceProxy.ConnectionGroupName);
                 try
                 {
-                    (existingSP1.GetType().GetMethod("ReleaseAllConnectionGroups", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)).Invoke(existingSP1, null);
+                    (existingServicePoint.GetType().GetMethod("ReleaseAllConnectionGroups", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)).Invoke(existingServicePoint, null);
                 }
                 catch (Exception e)
                 {
@@ -1631,12 +1628,12 @@ namespace Bravinex.eHealthPlatform.IK.VarnostnaShema
 
         private XmlDocument CreateSoapEnvelope(Bravinex.eHealthPlatform.IK.Model.Application application, int applicationVersion)
         {
-            XmlDocument xClientDataSOAP = new XmlDocument();
+            XmlDocument soapEnvelope = new XmlDocument();
             // The envelope namespace follows IsSoap12Endpoint, so it matches the content type and
             // the namespace manager that reads the reply. MessageID is a fresh GUID per request.
             // AppliesTo holds GetServiceProviderAddress, which is empty for an unrecognized STS
             // host; the request is still sent.
-            xClientDataSOAP.LoadXml((IsSoap12Endpoint() ? "<soap:Envelope xmlns:soap=\"http://www.w3.org/2003/05/soap-envelope\">\r\n"
+            soapEnvelope.LoadXml((IsSoap12Endpoint() ? "<soap:Envelope xmlns:soap=\"http://www.w3.org/2003/05/soap-envelope\">\r\n"
                                                         : "<soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\">\r\n") +
                                    "  <soap:Header>\r\n" +
                                    "    <Action xmlns=\"http://www.w3.org/2005/08/addressing\">http://docs.oasis-open.org/ws-sx/ws-trust/200512/RST/Issue</Action>\r\n" +
@@ -1664,14 +1661,14 @@ namespace Bravinex.eHealthPlatform.IK.VarnostnaShema
                                    "  </soap:Body>\r\n" +
                                    "</soap:Envelope>\r\n");
 
-            return xClientDataSOAP;
+            return soapEnvelope;
         }
 
         private XmlDocument CreatePingSoapEnvelope()
         {
-            XmlDocument xClientDataSOAP = new XmlDocument();
+            XmlDocument soapEnvelope = new XmlDocument();
 
-            xClientDataSOAP.LoadXml("<soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\" xmlns:vs=\"http://vs.mju.si/\">\r\n" +
+            soapEnvelope.LoadXml("<soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\" xmlns:vs=\"http://vs.mju.si/\">\r\n" +
                                                    "   <soap:Header />\r\n" +
                                                    "   <soap:Body>\r\n" +
                                                    "      <vs:ping>\r\n" +
@@ -1680,7 +1677,7 @@ namespace Bravinex.eHealthPlatform.IK.VarnostnaShema
                                                    "   </soap:Body>\r\n" +
                                                    "</soap:Envelope>\r\n");
 
-            return xClientDataSOAP;
+            return soapEnvelope;
         }
 
         private static string GetServiceProviderAddress(Bravinex.eHealthPlatform.IK.Model.Application application, int applicationVersion)
@@ -1689,12 +1686,12 @@ namespace Bravinex.eHealthPlatform.IK.VarnostnaShema
 
             // IhServices is looked up under IH's deployment entry, so both request tokens for the
             // same service provider address.
-            Bravinex.eHealthPlatform.IK.Model.Application newApplication = application;
+            Bravinex.eHealthPlatform.IK.Model.Application deploymentApplication = application;
 
             // IH services use the IH service provider address
             if (application == Bravinex.eHealthPlatform.IK.Model.Application.IhServices)
             {
-                newApplication = Bravinex.eHealthPlatform.IK.Model.Application.IH;
+                deploymentApplication = Bravinex.eHealthPlatform.IK.Model.Application.IH;
             }
             
             if (vsSTSUrl != null)
@@ -1704,7 +1701,7 @@ namespace Bravinex.eHealthPlatform.IK.VarnostnaShema
                     // euez.ezdrav.si, storitve.ezdrav.si
                     spAddress = IKConfig.Deployments[new AppEnvironment
                         {
-                            Application = newApplication,
+                            Application = deploymentApplication,
                             Environment = Model.Environment.Production
                         }];
                 }
@@ -1713,7 +1710,7 @@ namespace Bravinex.eHealthPlatform.IK.VarnostnaShema
                     // euez-test.ezdrav.si, storitve-test.ezdrav.si
                     spAddress = IKConfig.Deployments[new AppEnvironment
                         {
-                            Application = newApplication,
+                            Application = deploymentApplication,
                             Environment = Model.Environment.Test
                         }];
                 }
@@ -1722,7 +1719,7 @@ namespace Bravinex.eHealthPlatform.IK.VarnostnaShema
                     // euez-test.ezdrav.si, storitve-test.ezdrav.si
                     spAddress = IKConfig.Deployments[new AppEnvironment
                         {
-                            Application = newApplication,
+                            Application = deploymentApplication,
                             Environment = Model.Environment.Development
                         }];
                 }
