@@ -24,8 +24,7 @@ namespace Bravinex.eHealthPlatform.IK.VarnostnaShema
         /// <returns>Returns true if signature was verified</returns>
         public static bool VerifyXmlSignature(XmlDocument xml, string b64EncodedCert, XmlNamespaceManager namespaceManager)
         {
-            X509Certificate2 cert = new X509Certificate2(Convert.FromBase64String(b64EncodedCert));
-            return VerifyXmlSignature(xml, cert, namespaceManager);
+            return VerifyXmlSignature(xml, new X509Certificate2(Convert.FromBase64String(b64EncodedCert)), namespaceManager);
         }
 
         /// <summary>
@@ -134,14 +133,11 @@ namespace Bravinex.eHealthPlatform.IK.VarnostnaShema
             string expectedHash = referenceNode.InnerXml;
 
             SHA1CryptoServiceProvider sha = new SHA1CryptoServiceProvider();
-            byte[] inputBytes = Encoding.UTF8.GetBytes(document);
-            byte[] hash = sha.ComputeHash(inputBytes);
+            byte[] hash = sha.ComputeHash(Encoding.UTF8.GetBytes(document));
             var hashHex = string.Empty;
 
             hash.ToList().ForEach(hashByte => hashHex += (hashByte.ToString("x2")));
-            var base64 = Convert.ToBase64String(Encoding.UTF8.GetBytes(hashHex).ToArray());
-
-            return (base64 == expectedHash);
+            return Convert.ToBase64String(Encoding.UTF8.GetBytes(hashHex)) == expectedHash;
         }
     }
 }
