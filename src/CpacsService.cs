@@ -30,7 +30,7 @@ namespace Bravinex.eHealthPlatform.IK
             ws = new Services.CpacsService.Cpacs(varnostnaShema)
             {
                 Url = Konfiguracija.IKConfig.Konfiguracija.KonfiguracijaCPACS.UrlPoizvedbe,
-                UserAgent = string.Format("IK/{0}", version)
+                UserAgent = string.Format(Konfiguracija.IKConfig.UserAgent, version)
             };
 
             stopwatch = new Stopwatch();

@@ -27,7 +27,7 @@ namespace Bravinex.eHealthPlatform.IK
             ws = new IhAdapter(varnostnaShema)
             {
                 Url = IKConfig.Konfiguracija.KonfiguracijaIH.UrlPoizvedbe,
-                UserAgent = $"IK/{verzija}"
+                UserAgent = string.Format(IKConfig.UserAgent, verzija)
             };
             // The configuration event is static. The handler keeps this instance reachable until
             // Dispose unsubscribes it.

@@ -30,7 +30,7 @@ namespace Bravinex.eHealthPlatform.IK
             ws = new IhModel.IhServices(varnostnaShema)
             {
                 Url = IKConfig.Konfiguracija.KonfiguracijaIHServices.UrlPoizvedbe,
-                UserAgent = $"IK/{version}"
+                UserAgent = string.Format(IKConfig.UserAgent, version)
             };
             // Must be paired with the unsubscribe in Dispose, otherwise the static event keeps
             // this object alive and keeps rewriting its Url.

@@ -23,7 +23,7 @@ namespace Bravinex.eHealthPlatform.IK
             ws = new Bravinex.eHealthPlatform.IK.Services.IPPO_DelavniceService.IPPO_Delavnice(varnostnaShema)
             {
                 Url = IKConfig.Konfiguracija.KonfiguracijaIPPO_Delavnice.UrlPoizvedbe,
-                UserAgent = $"IK/{version}"
+                UserAgent = string.Format(IKConfig.UserAgent, version)
             };
             stopwatch = new Stopwatch();
             IKConfig.OnConfigurationChanged += OnConfigurationChanged;
