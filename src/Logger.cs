@@ -29,7 +29,6 @@ namespace Bravinex.eHealthPlatform.IK
         {
             if (!configured)
             {
-                Assembly thisAssembly = Assembly.GetExecutingAssembly();
                 log4net.GlobalContext.Properties["SpecificPath"] = logFolder;
 
                 XmlDocument xmlDoc = new XmlDocument();
@@ -61,10 +60,10 @@ namespace Bravinex.eHealthPlatform.IK
 
                     switch (IKConfig.Konfiguracija.NivoLogiranja)
                     {
-                        case 1:
+                        case (int)Model.NivoLogiranja.Zahtevki:
                             logger.Level = Level.Debug;
                             break;
-                        case 2:
+                        case (int)Model.NivoLogiranja.Informativno:
                             logger.Level = Level.Info;
                             break;
                         case 3:
