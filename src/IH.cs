@@ -63,9 +63,9 @@ namespace Bravinex.eHealthPlatform.IK
             // version and remote-session lines are written whatever level is configured; the
             // finally block always puts the previous level back. The cast assumes the log4net
             // Hierarchy logger and throws if another repository type is in use.
-            var l = (log4net.Repository.Hierarchy.Logger)Log.Logger;
-            var level = l.Level;
-            l.Level = log4net.Core.Level.All;
+            var logger = (log4net.Repository.Hierarchy.Logger)Log.Logger;
+            var savedLogLevel = logger.Level;
+            logger.Level = log4net.Core.Level.All;
 
             try
             {
@@ -125,7 +125,7 @@ namespace Bravinex.eHealthPlatform.IK
             }
             finally
             {
-                l.Level = level;
+                logger.Level = savedLogLevel;
             }
         }
 
@@ -302,8 +302,8 @@ namespace Bravinex.eHealthPlatform.IK
             // not valid base64 makes Convert.FromBase64String throw FormatException before
             // anything is sent. The passed document object is changed in place, so a caller
             // reusing it will see decoded content.
-            string content1 = Encoding.UTF8.GetString(document.content);
-            document.content = Convert.FromBase64String(content1);
+            string base64Content = Encoding.UTF8.GetString(document.content);
+            document.content = Convert.FromBase64String(base64Content);
 
 			return ops.storePatientConsent(requestContext, patient, document);
 		}
@@ -340,8 +340,8 @@ namespace Bravinex.eHealthPlatform.IK
             // signature covers the real document bytes and not their base64 form. This must run
             // before prepareAndSignDocumentSubmission, or the signed bytes and the stored bytes
             // would differ.
-            var content1 = Encoding.UTF8.GetString(document.documentField.content);
-            document.documentField.content= Convert.FromBase64String(content1);
+            var base64Content = Encoding.UTF8.GetString(document.documentField.content);
+            document.documentField.content= Convert.FromBase64String(base64Content);
 
             // Signing changes the passed document in place: it sets metadata.uniqueId,
             // digitalSignatureField and signaturePurposeField before the store call reads them.
@@ -358,7 +358,7 @@ namespace Bravinex.eHealthPlatform.IK
         private void prepareAndSignDocumentSubmission(Model.IH.requestContext requestContext, Model.IH.signedDocumentSubmission document)
         {
             // 1. Se generira unikatni identifikator dokumenta (uniqueId)
-            document.documentField.metadata.uniqueId = getNexUniqueId(requestContext.organization.healthCareProviderIndex);
+            document.documentField.metadata.uniqueId = getNextUniqueId(requestContext.organization.healthCareProviderIndex);
 
             // 2. Digitalni podpis nad vsebino dokumenta in metapodatkom uniqueId
             // rezultat digitalnega podpisa se zapiše v polje: digitalSignatureField
@@ -401,7 +401,7 @@ namespace Bravinex.eHealthPlatform.IK
         /// </summary>
         /// <param name="idBPI">Identifikator izvajalca</param>
         /// <returns>Sestavljen identifikator</returns>
-        private string getNexUniqueId(string idBPI)
+        private string getNextUniqueId(string idBPI)
         {
             // Builds the id as a fixed OID prefix, then the provider index, the current
             // millisecond (0 to 999) and a random number (0 to 2147483646) from the shared
@@ -429,8 +429,8 @@ namespace Bravinex.eHealthPlatform.IK
             var ops = OperationsFactory.GetOperationsProxy(varnostnaShema, ihAdapter);
             // Same order as storeSignedDocument: decode the base64 content first, then sign, so
             // the signature matches the bytes sent to replaceWithSignedDocument.
-            var content1 = Encoding.UTF8.GetString(document.documentField.content);
-            document.documentField.content = Convert.FromBase64String(content1);
+            var base64Content = Encoding.UTF8.GetString(document.documentField.content);
+            document.documentField.content = Convert.FromBase64String(base64Content);
             this.prepareAndSignDocumentSubmission(requestContext, document);
             return ops.replaceWithSignedDocument(requestContext, patientId, document, documentHandle, reason);
 		}
@@ -449,8 +449,8 @@ namespace Bravinex.eHealthPlatform.IK
             var ops = OperationsFactory.GetOperationsProxy(varnostnaShema, ihAdapter);
             // Same order as storeSignedDocument: decode the base64 content first, then sign, so
             // the signature matches the bytes sent to appendWithSignedDocument.
-            var content1 = Encoding.UTF8.GetString(signedDocument.documentField.content);
-            signedDocument.documentField.content = Convert.FromBase64String(content1);
+            var base64Content = Encoding.UTF8.GetString(signedDocument.documentField.content);
+            signedDocument.documentField.content = Convert.FromBase64String(base64Content);
             prepareAndSignDocumentSubmission(requestContext, signedDocument);
             return ops.appendWithSignedDocument(requestContext, patientId, signedDocument, parentDocumentHandle);
 		}

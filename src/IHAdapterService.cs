@@ -54,7 +54,7 @@ namespace Bravinex.eHealthPlatform.IK
         }
 
 
-        string getNexUniqueId(string idBPI)
+        string getNextUniqueId(string idBPI)
         {
             //2.16.840. 1.113883.3.<čezmejni OID>.2.1. 4.4.< oid odjemalca1 >< oid odjemalca2 >.<čas milisekund >
             return "2.16.840.1.113883.3.711.2.1.4.4." + idBPI + "." + System.DateTime.Now.Millisecond.ToString() + "." + new System.Random().Next(1000);
