@@ -6,7 +6,6 @@ using Bravinex.eHealthPlatform.IK.Helpers;
 using Bravinex.eHealthPlatform.IK.ihService;
 using Bravinex.eHealthPlatform.IK.Konfiguracija;
 
-using Log = log4net.ILog;
 using Bravinex.eHealthPlatform.IK.VarnostnaShema;
 
 namespace Bravinex.eHealthPlatform.IK
@@ -142,17 +141,17 @@ namespace Bravinex.eHealthPlatform.IK
         public Model.IH.xdsSignedDocumentHandle storeSignedDocument(Model.IH.requestContext requestContext, Model.IH.patient patient, Model.IH.signedDocumentSubmission documentSubmission)
         {
             var mappedRequestContext = mapRequestContext(requestContext);
-            var mappedPatientId = mapPatient(patient);
-            var mappedSigned = mapSignedDocSubbmision(documentSubmission);
+            var mappedPatient = mapPatient(patient);
+            var mappedSigned = mapSignedDocSubmission(documentSubmission);
             log(
                 $"REQUEST", 
                 getArgs(
                     serializeRequestContext(mappedRequestContext), 
-                    mappedPatientId != null ? SerializationHelper.Serialize<patient>(mappedPatientId) : null, 
+                    mappedPatient != null ? SerializationHelper.Serialize<patient>(mappedPatient) : null, 
                     mappedSigned != null ? SerializationHelper.Serialize<signedDocumentSubmission>(mappedSigned) : null
                     )
                 );
-            var result = ws.storeSignedDocument(mappedRequestContext, mappedPatientId, mappedSigned);
+            var result = ws.storeSignedDocument(mappedRequestContext, mappedPatient, mappedSigned);
             log($"RESULT", getArgs(result != null ? SerializationHelper.Serialize(result) : null));
             // A null result from the service becomes null for the caller.
             return mapXDSSignedHandleToMy(result);
@@ -162,17 +161,17 @@ namespace Bravinex.eHealthPlatform.IK
         {
             var mappedRequestContext = mapRequestContext(requestContext);
             var mappedPatientId = mapPatientId(patientId);
-            var mappedDocSubbmision = mapSignedDocSubbmision(documentSubmission);
+            var mappedDocSubmission = mapSignedDocSubmission(documentSubmission);
             var mappedxdsDocumentHandle = mapXDSHandle(xdsDocumentHandle);
             log($"REQUEST", getArgs(
                     serializeRequestContext(mappedRequestContext),
                     mappedPatientId != null ? SerializationHelper.Serialize<patientId>(mappedPatientId) : null,
-                    mappedDocSubbmision != null ? SerializationHelper.Serialize<signedDocumentSubmission>(mappedDocSubbmision) : null,
+                    mappedDocSubmission != null ? SerializationHelper.Serialize<signedDocumentSubmission>(mappedDocSubmission) : null,
                     mappedxdsDocumentHandle != null ? SerializationHelper.Serialize<xdsDocumentHandle>(mappedxdsDocumentHandle) : null,
                     reason
                     )
                 );
-            var result = ws.replaceWithSignedDocument(mappedRequestContext, mappedPatientId, mappedDocSubbmision, mappedxdsDocumentHandle, reason);
+            var result = ws.replaceWithSignedDocument(mappedRequestContext, mappedPatientId, mappedDocSubmission, mappedxdsDocumentHandle, reason);
             log($"RESULT", getArgs(result != null ? SerializationHelper.Serialize(result) : null));
             return mapXDSSignedHandleToMy(result);
         }
@@ -181,15 +180,15 @@ namespace Bravinex.eHealthPlatform.IK
         {
             var mappedRequestContext = mapRequestContext(requestContext);
             var mappedPatientId = mapPatientId(patientId);
-            var mappedSignedSubbmision = mapSignedDocSubbmision(signedDocument);
+            var mappedSignedSubmission = mapSignedDocSubmission(signedDocument);
             var mappedxdsDocumentHandle = mapXDSHandle(parentDocumentHandle);
             log($"REQUEST", getArgs(
                 serializeRequestContext(mappedRequestContext),
                 mappedPatientId != null ? SerializationHelper.Serialize<patientId>(mappedPatientId) : null,
-                mappedSignedSubbmision != null ? SerializationHelper.Serialize<signedDocumentSubmission>(mappedSignedSubbmision) : null,
+                mappedSignedSubmission != null ? SerializationHelper.Serialize<signedDocumentSubmission>(mappedSignedSubmission) : null,
                 mappedxdsDocumentHandle != null ? SerializationHelper.Serialize<xdsDocumentHandle>(mappedxdsDocumentHandle) : null
                 ));
-            var result = ws.appendWithSignedDocument(mappedRequestContext, mappedPatientId, mappedSignedSubbmision, mappedxdsDocumentHandle);
+            var result = ws.appendWithSignedDocument(mappedRequestContext, mappedPatientId, mappedSignedSubmission, mappedxdsDocumentHandle);
             log($"RESULT", getArgs(result != null ? SerializationHelper.Serialize(result) : null));
             return mapXDSSignedHandleToMy(result);
         }
@@ -198,7 +197,7 @@ namespace Bravinex.eHealthPlatform.IK
         {
             var mappedRequestContext = mapRequestContext(requestContext);
             var mappedPatient = mapPatient(patient);
-            var mappedDocument = mapDocSubbmision(document);
+            var mappedDocument = mapDocSubmission(document);
             log($"REQUEST", getArgs(
                 serializeRequestContext(mappedRequestContext),
                 mappedPatient != null ? SerializationHelper.Serialize<patient>(mappedPatient) : null,
@@ -213,17 +212,17 @@ namespace Bravinex.eHealthPlatform.IK
         {
             var mappedRequestContext = mapRequestContext(requestContext);
             var mappedPatientId = mapPatientId(patientId);
-            var mappedRevokationDocument = mapDocSubbmision(revocationDocument);
+            var mappedRevocationDocument = mapDocSubmission(revocationDocument);
             var mappedrevokedConsentHandle = mapXDSHandle(revokedConsentHandle);
             log($"REQUEST", getArgs(
                 serializeRequestContext(mappedRequestContext),
                 mappedPatientId != null ? SerializationHelper.Serialize<patientId>(mappedPatientId) : null,
-                mappedRevokationDocument != null ? SerializationHelper.Serialize<documentSubmission>(mappedRevokationDocument) : null,
+                mappedRevocationDocument != null ? SerializationHelper.Serialize<documentSubmission>(mappedRevocationDocument) : null,
                 mappedrevokedConsentHandle != null ? SerializationHelper.Serialize<xdsDocumentHandle>(mappedrevokedConsentHandle) : null,
                 reason                
                 )
                 );
-            var result = ws.revokePatientConsent(mappedRequestContext, mappedPatientId, mappedRevokationDocument, mappedrevokedConsentHandle, reason);
+            var result = ws.revokePatientConsent(mappedRequestContext, mappedPatientId, mappedRevocationDocument, mappedrevokedConsentHandle, reason);
             log($"RESULT", getArgs(result != null ? SerializationHelper.Serialize(result) : null));
             return mapXDSHandleToMy(result);
         }
@@ -298,23 +297,23 @@ namespace Bravinex.eHealthPlatform.IK
             return mappedList.ToArray();
         }
 
-        private address mapAddress(Model.IH.address add)
+        private address mapAddress(Model.IH.address address)
         {
-            if (add == null)
+            if (address == null)
             {
                 return null;
             }
             return new address
             {
-                countryCode = add.countryCode,
-                countryName = add.countryName,
-                foreignPostOffice = add.foreignPostOffice,
-                municipalityCode = add.municipalityCode,
-                municipalityName = add.municipalityName,
-                postOfficeCode = add.postOfficeCode,
-                postOfficeName = add.postOfficeName,
-                street = add.street,
-                type = add.type
+                countryCode = address.countryCode,
+                countryName = address.countryName,
+                foreignPostOffice = address.foreignPostOffice,
+                municipalityCode = address.municipalityCode,
+                municipalityName = address.municipalityName,
+                postOfficeCode = address.postOfficeCode,
+                postOfficeName = address.postOfficeName,
+                street = address.street,
+                type = address.type
             };
         }
 
@@ -333,9 +332,9 @@ namespace Bravinex.eHealthPlatform.IK
             return mappedList.ToArray();
         }
 
-        private chosenDoctor mapChosenDoctor(Model.IH.chosenDoctor cd)
+        private chosenDoctor mapChosenDoctor(Model.IH.chosenDoctor chosenDoctor)
         {
-            if (cd == null)
+            if (chosenDoctor == null)
             {
                 return null;
             }
@@ -343,12 +342,12 @@ namespace Bravinex.eHealthPlatform.IK
             return
                 new chosenDoctor()
                 {
-                    choiceDate = mapDateTime(cd.choiceDate),
-                    code = cd.code,
-                    doctorActivityCode = cd.doctorActivityCode,
-                    doctorActivityName = cd.doctorActivityName,
-                    name = mapName(cd.name),
-                    organizationAddress = mapAddress(cd.organizationAddress)
+                    choiceDate = mapDateTime(chosenDoctor.choiceDate),
+                    code = chosenDoctor.code,
+                    doctorActivityCode = chosenDoctor.doctorActivityCode,
+                    doctorActivityName = chosenDoctor.doctorActivityName,
+                    name = mapName(chosenDoctor.name),
+                    organizationAddress = mapAddress(chosenDoctor.organizationAddress)
                 };
         }
 
@@ -401,14 +400,14 @@ namespace Bravinex.eHealthPlatform.IK
             {
                 return null;
             }
-            Model.IH.xdsDocumentHandle tmpHandle = new Model.IH.xdsDocumentHandle();
+            Model.IH.xdsDocumentHandle handle = new Model.IH.xdsDocumentHandle();
             // An empty homeCommunityId is not copied, so the target keeps its default value. A
             // null value is copied as null.
-            if (dhIn.homeCommunityId != "") { tmpHandle.homeCommunityId = dhIn.homeCommunityId; }
-            tmpHandle.id = dhIn.id;
-            tmpHandle.repositoryUniqueId = dhIn.repositoryUniqueId;
-            tmpHandle.uniqueId = dhIn.uniqueId;
-            return tmpHandle;
+            if (dhIn.homeCommunityId != "") { handle.homeCommunityId = dhIn.homeCommunityId; }
+            handle.id = dhIn.id;
+            handle.repositoryUniqueId = dhIn.repositoryUniqueId;
+            handle.uniqueId = dhIn.uniqueId;
+            return handle;
         }
 
         private Model.IH.xdsSignedDocumentHandle mapXDSSignedHandleToMy(xdsSignedDocumentHandle xdsSignedDocumentHandle)
@@ -417,15 +416,15 @@ namespace Bravinex.eHealthPlatform.IK
             {
                 return null;
             }
-            Model.IH.xdsSignedDocumentHandle tmpSignedHandle = new Model.IH.xdsSignedDocumentHandle();
+            Model.IH.xdsSignedDocumentHandle signedHandle = new Model.IH.xdsSignedDocumentHandle();
             // A part of the signed handle that is missing stays unset on the model, instead of
             // becoming an empty handle.
-            if(xdsSignedDocumentHandle.document != null) { tmpSignedHandle.documentField = mapXDSHandleToMy(xdsSignedDocumentHandle.document); }
-            if(xdsSignedDocumentHandle.signature != null) { tmpSignedHandle.signatureField = mapXDSHandleToMy(xdsSignedDocumentHandle.signature); }
-            return tmpSignedHandle;
+            if(xdsSignedDocumentHandle.document != null) { signedHandle.documentField = mapXDSHandleToMy(xdsSignedDocumentHandle.document); }
+            if(xdsSignedDocumentHandle.signature != null) { signedHandle.signatureField = mapXDSHandleToMy(xdsSignedDocumentHandle.signature); }
+            return signedHandle;
         }
 
-        private documentSubmission mapDocSubbmision(Model.IH.documentSubmission document)
+        private documentSubmission mapDocSubmission(Model.IH.documentSubmission document)
         {
             if (document == null)
             {
@@ -440,7 +439,7 @@ namespace Bravinex.eHealthPlatform.IK
                 };
         }
 
-        private Bravinex.eHealthPlatform.IK.ihService.signedDocumentSubmission mapSignedDocSubbmision(Model.IH.signedDocumentSubmission documentSubmission)
+        private Bravinex.eHealthPlatform.IK.ihService.signedDocumentSubmission mapSignedDocSubmission(Model.IH.signedDocumentSubmission documentSubmission)
         {
             if (documentSubmission == null)
             {
@@ -451,7 +450,7 @@ namespace Bravinex.eHealthPlatform.IK
                 {
                     digitalSignature=documentSubmission.digitalSignatureField,
                     signaturePurpose = mapCatalogCode(documentSubmission.signaturePurposeField),
-                    document= mapDocSubbmision(documentSubmission.documentField)
+                    document= mapDocSubmission(documentSubmission.documentField)
                 };
         }
 
@@ -530,12 +529,12 @@ namespace Bravinex.eHealthPlatform.IK
             {
                 return null;
             }
-            List<xdsStatus?> tmpLst = new List<xdsStatus?>();
+            List<xdsStatus?> mappedList = new List<xdsStatus?>();
             foreach (var item in sIn)
             {
-                tmpLst.Add(mapStatus(item));
+                mappedList.Add(mapStatus(item));
             }
-            return tmpLst.ToArray();
+            return mappedList.ToArray();
         }
 
         /// <summary>
@@ -727,14 +726,14 @@ namespace Bravinex.eHealthPlatform.IK
                     typeCode = mapCatalogCodeToMy(xdm.typeCode),
                     uniqueId = xdm.uniqueId,
                     version = xdm.version,
-                    relationsSummary = mapRelationsSummaryToMY(xdm.relationsSummary),
+                    relationsSummary = mapRelationsSummaryToMy(xdm.relationsSummary),
                     accessType= mapAccessTypeToMy(xdm.accessType),
                     eventCodeList = mapCatalogCodesToMy(xdm.eventCodeList),
                     referralUniqueId = xdm.referralUniqueId
                 };
         }
 
-        private Model.IH.xdsDocumentRelationsSummary mapRelationsSummaryToMY(xdsDocumentRelationsSummary xdsDocumentRelationsSummaryIn)
+        private Model.IH.xdsDocumentRelationsSummary mapRelationsSummaryToMy(xdsDocumentRelationsSummary xdsDocumentRelationsSummaryIn)
         {
             if(xdsDocumentRelationsSummaryIn == null)
             {
@@ -829,12 +828,12 @@ namespace Bravinex.eHealthPlatform.IK
             {
                 return null;
             }
-            xdsDocumentHandle tmpHandle = new xdsDocumentHandle();
-            if (dhIn.homeCommunityId != "") { tmpHandle.homeCommunityId = dhIn.homeCommunityId; }
-            tmpHandle.id = dhIn.id;
-            tmpHandle.repositoryUniqueId = dhIn.repositoryUniqueId;
-            tmpHandle.uniqueId = dhIn.uniqueId;
-            return tmpHandle;
+            xdsDocumentHandle handle = new xdsDocumentHandle();
+            if (dhIn.homeCommunityId != "") { handle.homeCommunityId = dhIn.homeCommunityId; }
+            handle.id = dhIn.id;
+            handle.repositoryUniqueId = dhIn.repositoryUniqueId;
+            handle.uniqueId = dhIn.uniqueId;
+            return handle;
         }
 
         private Model.IH.xdsDocumentContent mapxdsDocumentContent(xdsDocumentContent dcIn)
@@ -922,7 +921,7 @@ namespace Bravinex.eHealthPlatform.IK
             log($"RESULT", getArgs(result != null ? SerializationHelper.Serialize(result) : null));
             return mapxdsQueryDocumentsResult(result);
         }
-        private static readonly Log Log = Logger.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
+        private static readonly log4net.ILog Log = Logger.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
         private void OnConfigurationChanged(Konfiguracija.Konfiguracija konfiguracija)
         {
