@@ -6,8 +6,8 @@ using Bravinex.eHealthPlatform.IK.Konfiguracija;
 using Bravinex.eHealthPlatform.IK.Model.IH;
 using Bravinex.eHealthPlatform.IK.Services;
 
-using IhModel = Bravinex.eHealthPlatform.IK.ihServices;
-using ModelIn = Bravinex.eHealthPlatform.IK.Model.IH;
+using Service = Bravinex.eHealthPlatform.IK.ihServices;
+using ModelIH = Bravinex.eHealthPlatform.IK.Model.IH;
 
 
 namespace Bravinex.eHealthPlatform.IK
@@ -18,7 +18,7 @@ namespace Bravinex.eHealthPlatform.IK
     /// </summary>
     [System.ServiceModel.ServiceBehavior(InstanceContextMode = System.ServiceModel.InstanceContextMode.Single)]
     [System.Runtime.InteropServices.ComVisible(false)]
-    public class IHServicesService : BaseServiceAdapter<IhModel.IhServices>, IIHServicesService, Services.ISecurityHeader<Services.SecurityToken>, IDisposable
+    public class IHServicesService : BaseServiceAdapter<Service.IhServices>, IIHServicesService, Services.ISecurityHeader<Services.SecurityToken>, IDisposable
     {
         /// <summary>
         /// Builds the service proxy from the current configuration and subscribes to configuration
@@ -27,7 +27,7 @@ namespace Bravinex.eHealthPlatform.IK
         public IHServicesService(VarnostnaShema.IVarnostnaShema varnostnaShema)
         {
             var version = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
-            ws = new IhModel.IhServices(varnostnaShema)
+            ws = new Service.IhServices(varnostnaShema)
             {
                 Url = IKConfig.Konfiguracija.KonfiguracijaIHServices.UrlPoizvedbe,
                 UserAgent = string.Format(IKConfig.UserAgent, version)
@@ -103,7 +103,7 @@ namespace Bravinex.eHealthPlatform.IK
         /// Returns null for a null response. An empty or all-null notifications array comes back as
         /// null documentNotifications, not as an empty array.
         /// </summary>
-        private documentNotificationResponse mapPollDocumentNotificationsResponse(IhModel.documentNotificationResponse dnrIn)
+        private documentNotificationResponse mapPollDocumentNotificationsResponse(Service.documentNotificationResponse dnrIn)
         {
             if (dnrIn == null)
                 return null;
@@ -120,41 +120,41 @@ namespace Bravinex.eHealthPlatform.IK
         /// input where nothing survives, for example [null, null], returns null rather than an
         /// empty array.
         /// </summary>
-        private documentNotification[] mapNotifications(IhModel.documentNotification[] notifications)
+        private documentNotification[] mapNotifications(Service.documentNotification[] notifications)
         {
             if (notifications == null)
                 return null;
             List<documentNotification> retval = null;
-            foreach(var not in notifications)
+            foreach(var notification in notifications)
             {
-                var dn = mapNotification(not);
-                if(dn != null)
+                var mappedNotification = mapNotification(notification);
+                if(mappedNotification != null)
                 {
                     if (retval == null)
                         retval = new List<documentNotification>();
-                    retval.Add(dn);
+                    retval.Add(mappedNotification);
                 }
             }
             return retval?.ToArray();
         }
 
-        private documentNotification mapNotification(IhModel.documentNotification not)
+        private documentNotification mapNotification(Service.documentNotification notification)
         {
-            if (not == null)
+            if (notification == null)
                 return null;
             return new documentNotification
             {
-                action = mapActionToMy(not.action),
-                eventTimestamp = mapDateTime(not.eventTimestamp),
-                id = not.id,
-                document = mapDocument(not.document),
-                originalHandle =  mapDocumentHandleToMy(not.originalHandle),
-                patientId = mapPatientIdToMy(not.patientId),
-                recipientOrganization = not.recipientOrganization,
-                recipientUser = mapExternalIdentifierToMy(not.recipientUser),
-                senderOrganization= not.senderOrganization,
-                senderUser = mapExternalIdentifierToMy(not.senderUser),
-                topic = mapTopic(not.topic)
+                action = mapActionToMy(notification.action),
+                eventTimestamp = mapDateTime(notification.eventTimestamp),
+                id = notification.id,
+                document = mapDocument(notification.document),
+                originalHandle =  mapDocumentHandleToMy(notification.originalHandle),
+                patientId = mapPatientIdToMy(notification.patientId),
+                recipientOrganization = notification.recipientOrganization,
+                recipientUser = mapExternalIdentifierToMy(notification.recipientUser),
+                senderOrganization= notification.senderOrganization,
+                senderUser = mapExternalIdentifierToMy(notification.senderUser),
+                topic = mapTopic(notification.topic)
             };
         }
 
@@ -180,21 +180,21 @@ namespace Bravinex.eHealthPlatform.IK
         /// in the same order, and a value missing on our side passes through as an unnamed number
         /// instead of failing.
         /// </summary>
-        private action mapActionToMy(IhModel.documentAction action)
+        private action mapActionToMy(Service.documentAction action)
         {
-            return (ModelIn.action)action;
+            return (ModelIH.action)action;
         }
 
         /// <summary>
         /// Same numeric cast rule as mapActionToMy. Here the parameter name hides the type name,
         /// and the cast still resolves to the target accessType enum.
         /// </summary>
-        private accessType mapAccessTypeToMy(IhModel.accessType accessType)
+        private accessType mapAccessTypeToMy(Service.accessType accessType)
         {
             return (accessType)accessType;
         }
 
-        private catalogCode mapCatalogCodeToMy(IhModel.catalogCode catalogCode)
+        private catalogCode mapCatalogCodeToMy(Service.catalogCode catalogCode)
         {
             if (catalogCode == null)
                 return null;
@@ -206,7 +206,7 @@ namespace Bravinex.eHealthPlatform.IK
             };
         }
 
-        private dateTime mapDateTimeToMy(IhModel.dateTime dtIn)
+        private dateTime mapDateTimeToMy(Service.dateTime dtIn)
         {
             if (dtIn == null)
                 return null;
@@ -224,7 +224,7 @@ namespace Bravinex.eHealthPlatform.IK
         /// <summary>
         /// Numeric enum cast; xdsStatus values must line up one to one between the two models.
         /// </summary>
-        private xdsStatus mapXdsStatusToMy(IhModel.xdsStatus xsIn)
+        private xdsStatus mapXdsStatusToMy(Service.xdsStatus xsIn)
         {
             return (xdsStatus)xsIn;
         }
@@ -233,25 +233,25 @@ namespace Bravinex.eHealthPlatform.IK
         /// Same rule as mapNotifications: null codes are skipped, and when nothing is left the
         /// result is null.
         /// </summary>
-        private catalogCode[] mapEventCodeListToMy(IhModel.catalogCode[] eventCodeList)
+        private catalogCode[] mapEventCodeListToMy(Service.catalogCode[] eventCodeList)
         {
             if (eventCodeList == null)
                 return null;
             List<catalogCode> retval = null;
-            foreach (var c in eventCodeList)
+            foreach (var code in eventCodeList)
             {
-                var evc = mapCatalogCodeToMy(c);
-                if (evc != null)
+                var mappedCode = mapCatalogCodeToMy(code);
+                if (mappedCode != null)
                 {
                     if (retval == null)
                         retval = new List<catalogCode>();
-                    retval.Add(evc);
+                    retval.Add(mappedCode);
                 }
             }
             return retval?.ToArray();
         }
 
-        private xdsDocumentRelationsSummary mapRelationsSummaryToMy(IhModel.xdsDocumentRelationsSummary xdrsIn)
+        private xdsDocumentRelationsSummary mapRelationsSummaryToMy(Service.xdsDocumentRelationsSummary xdrsIn)
         {
             if (xdrsIn == null)
                 return null;
@@ -270,7 +270,7 @@ namespace Bravinex.eHealthPlatform.IK
         /// statusSpecified is copied along with status, because the status value alone cannot tell
         /// a missing status from the enum's default value.
         /// </summary>
-        private xdsDocumentMetadata mapDocument(IhModel.xdsDocumentMetadata docIn)
+        private xdsDocumentMetadata mapDocument(Service.xdsDocumentMetadata docIn)
         {
             if (docIn == null)
                 return null;
@@ -311,7 +311,7 @@ namespace Bravinex.eHealthPlatform.IK
             };
         }
 
-        private xdsDocumentHandle mapDocumentHandleToMy(IhModel.xdsDocumentHandle dhIn)
+        private xdsDocumentHandle mapDocumentHandleToMy(Service.xdsDocumentHandle dhIn)
         {
             if (dhIn == null)
                 return null;
@@ -324,7 +324,7 @@ namespace Bravinex.eHealthPlatform.IK
             };
         }
 
-        private patientId mapPatientIdToMy(IhModel.patientId patientId)
+        private patientId mapPatientIdToMy(Service.patientId patientId)
         {
             if (patientId == null)
                 return null;
@@ -339,11 +339,11 @@ namespace Bravinex.eHealthPlatform.IK
         /// The target fields are idField and labelField, which differ in naming from the other
         /// model types.
         /// </summary>
-        private topic mapTopic(IhModel.documentNotificationTopic topic)
+        private topic mapTopic(Service.documentNotificationTopic topic)
         {
             if (topic == null)
                 return null;
-            return new ModelIn.topic
+            return new ModelIH.topic
             {
                 idField = topic.id,
                 labelField = topic.label
@@ -357,32 +357,32 @@ namespace Bravinex.eHealthPlatform.IK
         /// A null, empty or whitespace-only position is left unset, so the service treats the call
         /// as having no position. Otherwise the given position is sent.
         /// </summary>
-        private IhModel.documentNotificationRequest mapRequest(documentNotificationRequest request)
+        private Service.documentNotificationRequest mapRequest(documentNotificationRequest request)
         {
             if (request == null)
                 return null;
-            var retVal = new IhModel.documentNotificationRequest();
+            var retVal = new Service.documentNotificationRequest();
             retVal.organization = mapOrganizationNotification(request.organizationFilter);
             if (!String.IsNullOrWhiteSpace(request.position))
                 retVal.position = request.position;
             return retVal;
         }
 
-        private IhModel.organizationNotificationFilter mapOrganizationNotification(organizationNotificationFilter organization)
+        private Service.organizationNotificationFilter mapOrganizationNotification(organizationNotificationFilter organization)
         {
             if (organization == null)
                 return null;
-            return new IhModel.organizationNotificationFilter
+            return new Service.organizationNotificationFilter
             {
                 healthCareProviderIndex = organization.healthCareProviderIndexField
             };
         }
 
-        private IhModel.requestContext mapRequestContext(ModelIn.requestContext requestContext)
+        private Service.requestContext mapRequestContext(ModelIH.requestContext requestContext)
         {
             if (requestContext == null)
                 return null;
-            return new IhModel.requestContext
+            return new Service.requestContext
             {
                 apiVersion = requestContext.apiVersion,
                 apiVersionSpecified = true,
@@ -395,11 +395,11 @@ namespace Bravinex.eHealthPlatform.IK
             };
         }
 
-        private IhModel.requestContextUser mapUser(ModelIn.requestContextUser requestContextUser)
+        private Service.requestContextUser mapUser(ModelIH.requestContextUser requestContextUser)
         {
             if (requestContextUser == null)
                 return null;
-            return new IhModel.requestContextUser
+            return new Service.requestContextUser
             {
                 externalIdentifier = mapExternalIdentifier(requestContextUser.externalIdentifier),
                 userDisplayName = requestContextUser.userDisplayName,
@@ -409,11 +409,11 @@ namespace Bravinex.eHealthPlatform.IK
             };
         }
 
-        private IhModel.catalogCode mapCatalogCode(ModelIn.catalogCode cc)
+        private Service.catalogCode mapCatalogCode(ModelIH.catalogCode cc)
         {
             if (cc == null)
                 return null;
-            return new IhModel.catalogCode
+            return new Service.catalogCode
             {
                 code = cc.code,
                 codingScheme = cc.codingScheme,
@@ -421,33 +421,33 @@ namespace Bravinex.eHealthPlatform.IK
             };
         }
 
-        private IhModel.externalIdentifier mapExternalIdentifier(ModelIn.externalIdentifier externalIdentifier)
+        private Service.externalIdentifier mapExternalIdentifier(ModelIH.externalIdentifier externalIdentifier)
         {
             if (externalIdentifier == null)
                 return null;
-            return new IhModel.externalIdentifier
+            return new Service.externalIdentifier
             {
                 classCode = externalIdentifier.classCode,
                 id = externalIdentifier.id
             };
         }
 
-        private ModelIn.externalIdentifier mapExternalIdentifierToMy(IhModel.externalIdentifier externalIdentifier)
+        private ModelIH.externalIdentifier mapExternalIdentifierToMy(Service.externalIdentifier externalIdentifier)
         {
             if (externalIdentifier == null)
                 return null;
-            return new ModelIn.externalIdentifier
+            return new ModelIH.externalIdentifier
             {
                 classCode = externalIdentifier.classCode,
                 id = externalIdentifier.id
             };
         }
 
-        private IhModel.requestContextOrganization mapOrganization(ModelIn.requestContextOrganization requestContextOrganization)
+        private Service.requestContextOrganization mapOrganization(ModelIH.requestContextOrganization requestContextOrganization)
         {
             if (requestContextOrganization == null)
                 return null;
-            return new IhModel.requestContextOrganization
+            return new Service.requestContextOrganization
             {
                 healthCareProviderIndex = requestContextOrganization.healthCareProviderIndex
             };
@@ -457,11 +457,11 @@ namespace Bravinex.eHealthPlatform.IK
         /// apiKey is copied in plain form here. The only masking happens on the logging copy in
         /// pollDocumentNotifications.
         /// </summary>
-        private IhModel.requestContextApplication mapApplication(ModelIn.requestContextApplication requestContextApplication)
+        private Service.requestContextApplication mapApplication(ModelIH.requestContextApplication requestContextApplication)
         {
             if (requestContextApplication == null)
                 return null;
-            return new IhModel.requestContextApplication
+            return new Service.requestContextApplication
             {
                 apiKey = requestContextApplication.apiKey,
                 hostname = requestContextApplication.hostname,
