@@ -519,8 +519,8 @@ namespace Bravinex.eHealthPlatform.IK.IKServer {
             // One matching grant is enough (any-of); with no grants given, every logged-in caller
             // is allowed.
             if (requiredGrants != null && requiredGrants.Length > 0) {
-                foreach (string r in requiredGrants) {
-                    isAuthorized = varnostnaShema.IsAuthorized(r);
+                foreach (string grant in requiredGrants) {
+                    isAuthorized = varnostnaShema.IsAuthorized(grant);
                     if (isAuthorized) {
                         break;
                     }

@@ -188,31 +188,31 @@ namespace Bravinex.eHealthPlatform.IK.IKServer
             if (IKConfig.Konfiguracija.UrlVarnostnaShema != null)
             {
                 // check against production ones
-                var s = VarnostnaShema.VarnostnaShema.ProductionUrls.FirstOrDefault(
-                    s1 => IKConfig.Konfiguracija.UrlVarnostnaShema.ToLower().Contains(s1));
+                var vsUrl = VarnostnaShema.VarnostnaShema.ProductionUrls.FirstOrDefault(
+                    s => IKConfig.Konfiguracija.UrlVarnostnaShema.ToLower().Contains(s));
 
-                if (s != null)
+                if (vsUrl != null)
                 {
                     // production
-                    return s;
+                    return vsUrl;
                 }
 
-                s = VarnostnaShema.VarnostnaShema.TestUrls.FirstOrDefault(
-                    s1 => IKConfig.Konfiguracija.UrlVarnostnaShema.ToLower().Contains(s1));
+                vsUrl = VarnostnaShema.VarnostnaShema.TestUrls.FirstOrDefault(
+                    s => IKConfig.Konfiguracija.UrlVarnostnaShema.ToLower().Contains(s));
 
-                if (s != null)
+                if (vsUrl != null)
                 {
                     // test
-                    return s;
+                    return vsUrl;
                 }
 
-                s = VarnostnaShema.VarnostnaShema.DevelopmentUrls.FirstOrDefault(
-                    s1 => IKConfig.Konfiguracija.UrlVarnostnaShema.ToLower().Contains(s1));
+                vsUrl = VarnostnaShema.VarnostnaShema.DevelopmentUrls.FirstOrDefault(
+                    s => IKConfig.Konfiguracija.UrlVarnostnaShema.ToLower().Contains(s));
 
-                if (s != null)
+                if (vsUrl != null)
                 {
                     // development
-                    return s;
+                    return vsUrl;
                 }
             }
 
@@ -368,8 +368,7 @@ namespace Bravinex.eHealthPlatform.IK.IKServer
         /// </summary>
         public bool IsAuthorized(string permission)
         {
-            var isAuth = varnostnaShema.IsAuthorized(permission);
-            return isAuth;
+            return varnostnaShema.IsAuthorized(permission);
         }
 
         [OperationContract]
@@ -420,9 +419,9 @@ namespace Bravinex.eHealthPlatform.IK.IKServer
                 SecurityPrecondition(60);
             }
 
-            var tokenBase64 = ihServicesService.SecurityTokenHeader.Token;
+            var token = ihServicesService.SecurityTokenHeader.Token;
             // The token bytes are decoded as UTF-8 text; null stays null.
-            return tokenBase64 != null ? Encoding.UTF8.GetString(tokenBase64) : null;
+            return token != null ? Encoding.UTF8.GetString(token) : null;
         }
 
         #endregion

@@ -188,31 +188,31 @@ namespace Bravinex.eHealthPlatform.IK.IKServer
             if (IKConfig.Konfiguracija.UrlVarnostnaShema != null)
             {
                 // check against production ones
-                var s = VarnostnaShema.VarnostnaShema.ProductionUrls.FirstOrDefault(
-                    s1 => IKConfig.Konfiguracija.UrlVarnostnaShema.ToLower().Contains(s1));
+                var vsUrl = VarnostnaShema.VarnostnaShema.ProductionUrls.FirstOrDefault(
+                    s => IKConfig.Konfiguracija.UrlVarnostnaShema.ToLower().Contains(s));
 
-                if (s != null)
+                if (vsUrl != null)
                 {
                     // production
-                    return s;
+                    return vsUrl;
                 }
 
-                s = VarnostnaShema.VarnostnaShema.TestUrls.FirstOrDefault(
-                    s1 => IKConfig.Konfiguracija.UrlVarnostnaShema.ToLower().Contains(s1));
+                vsUrl = VarnostnaShema.VarnostnaShema.TestUrls.FirstOrDefault(
+                    s => IKConfig.Konfiguracija.UrlVarnostnaShema.ToLower().Contains(s));
 
-                if (s != null)
+                if (vsUrl != null)
                 {
                     // test
-                    return s;
+                    return vsUrl;
                 }
 
-                s = VarnostnaShema.VarnostnaShema.DevelopmentUrls.FirstOrDefault(
-                    s1 => IKConfig.Konfiguracija.UrlVarnostnaShema.ToLower().Contains(s1));
+                vsUrl = VarnostnaShema.VarnostnaShema.DevelopmentUrls.FirstOrDefault(
+                    s => IKConfig.Konfiguracija.UrlVarnostnaShema.ToLower().Contains(s));
 
-                if (s != null)
+                if (vsUrl != null)
                 {
                     // development
-                    return s;
+                    return vsUrl;
                 }
             }
 
@@ -377,8 +377,7 @@ namespace Bravinex.eHealthPlatform.IK.IKServer
         /// </summary>
         public bool IsAuthorized(string permission)
         {
-            var isAuth = varnostnaShema.IsAuthorized(permission);
-            return isAuth;
+            return varnostnaShema.IsAuthorized(permission);
         }
 
         [OperationContract]
@@ -429,9 +428,9 @@ namespace Bravinex.eHealthPlatform.IK.IKServer
                 SecurityPrecondition(60);
             }
 
-            var tokenBase64 = ippo_DelavniceService.SecurityTokenHeader.Token;
+            var token = ippo_DelavniceService.SecurityTokenHeader.Token;
             // The token bytes are decoded as UTF-8 text; null stays null.
-            return tokenBase64 != null ? Encoding.UTF8.GetString(tokenBase64) : null;
+            return token != null ? Encoding.UTF8.GetString(token) : null;
         }
 
         #endregion
@@ -516,31 +515,31 @@ namespace Bravinex.eHealthPlatform.IK.IKServer
 		/// <param name="result"></param>
 		private void CheckGetDelavniceResponse(string result)
 		{
-			ippoWsResponse r = SerializationHelper.Deserialize<ippoWsResponse>(result);
+			ippoWsResponse response = SerializationHelper.Deserialize<ippoWsResponse>(result);
 			// A reply that does not deserialize, or has no header, is treated as an error, not as
 			// an empty list.
-			if (r == null || r.header == null)
+			if (response == null || response.header == null)
 			{
 				throw new SplosnaIzjema("Napaka pri preverjanju odgovora iz spletne storitve 'Delavnice'.");
 			}
 
 			// Any status other than exactly "OK" is a failure; the service's message is passed on
 			// when present, else a generic one.
-			if (r.header.status != "OK")
+			if (response.header.status != "OK")
 			{
-				if (string.IsNullOrEmpty(r.header.message))
+				if (string.IsNullOrEmpty(response.header.message))
 				{
 					throw new SplosnaIzjema("Neznana napaka iz spletne storitve 'Delavnice'.");
 				}
 				else
 				{
-					throw new SplosnaIzjema(r.header.message);
+					throw new SplosnaIzjema(response.header.message);
 				}
 			}
 
 			// Even with status OK, a missing body or result is an error, so the parser can rely on
 			// both being there.
-			if (r.body == null || r.body.result == null)
+			if (response.body == null || response.body.result == null)
 			{
 				throw new SplosnaIzjema("V odgovoru spletne storitve 'Delavnice' ni podatkov.");
 			}
@@ -556,20 +555,20 @@ namespace Bravinex.eHealthPlatform.IK.IKServer
 
 			// The XML is deserialized a second time here; the checks repeat the checks above and
 			// return an empty array when a level is missing.
-			ippoWsResponse r = SerializationHelper.Deserialize<ippoWsResponse>(result);
-			if (r != null)
+			ippoWsResponse response = SerializationHelper.Deserialize<ippoWsResponse>(result);
+			if (response != null)
 			{
-				if (r.header != null)
+				if (response.header != null)
 				{
-					if (r.header.status == "OK")
+					if (response.header.status == "OK")
 					{
-						if (r.body != null)
+						if (response.body != null)
 						{
-							if (r.body.result != null)
+							if (response.body.result != null)
 							{
 								// An empty or missing delavnicaList gives an empty list, and an empty or
 								// missing udelezenecList a workshop without participants.
-								foreach (delavnica d in r.body.result.delavnicaList?.delavnica ?? new delavnica[0])
+								foreach (delavnica d in response.body.result.delavnicaList?.delavnica ?? new delavnica[0])
 								{
 									List<Udelezenec> seznamUdelezencev = new List<Udelezenec>();
 									// Participants are copied field by field, and each *Specified
