@@ -62,10 +62,10 @@ namespace Bravinex.eHealthPlatform.IK
             // The level is forced to All so the startup information below is logged whatever the
             // configured level. The finally block restores the previous level even when logging
             // throws.
-            var _logger = (log4net.Repository.Hierarchy.Logger)Log.Logger;
-            var prevLevel = _logger.Level;
+            var logger = (log4net.Repository.Hierarchy.Logger)Log.Logger;
+            var savedLogLevel = logger.Level;
 
-            _logger.Level = log4net.Core.Level.All;
+            logger.Level = log4net.Core.Level.All;
 
             try
             {
@@ -121,7 +121,7 @@ namespace Bravinex.eHealthPlatform.IK
             }
             finally
             {
-                _logger.Level = prevLevel;
+                logger.Level = savedLogLevel;
             }
         }
         #endregion
