@@ -124,7 +124,7 @@ namespace Bravinex.eHealthPlatform.IK
 
         #endregion
 
-        #region ICppac
+        #region ICpacs
 
         public Odgovor KonfigurirajOkolje(String okolje)
         {

@@ -24,8 +24,8 @@ namespace Bravinex.eHealthPlatform.IK.MessagesService {
 
             Log.Debug("URI = " + uri.AbsoluteUri);
 
-            System.Net.ServicePoint sp1 = System.Net.ServicePointManager.FindServicePoint(uri);
-            if (sp1 != null) Log.Debug("SP1.HC = " + sp1.GetHashCode());
+            System.Net.ServicePoint servicePoint = System.Net.ServicePointManager.FindServicePoint(uri);
+            if (servicePoint != null) Log.Debug("SP1.HC = " + servicePoint.GetHashCode());
 
             Log.Debug("SP1.HC = " + (result as System.Net.HttpWebRequest).ServicePoint.GetHashCode());
 

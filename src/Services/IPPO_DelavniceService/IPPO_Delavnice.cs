@@ -44,8 +44,8 @@ namespace Bravinex.eHealthPlatform.IK.Services.IPPO_DelavniceService {
 
             Log.Debug("URI = " + uri.AbsoluteUri);
 
-            ServicePoint sp1 = ServicePointManager.FindServicePoint(uri);
-            if (sp1 != null) Log.Debug("SP1.HC = " + sp1.GetHashCode());
+            ServicePoint servicePoint = ServicePointManager.FindServicePoint(uri);
+            if (servicePoint != null) Log.Debug("SP1.HC = " + servicePoint.GetHashCode());
 
             Log.Debug("SP1.HC = " + (result as HttpWebRequest).ServicePoint.GetHashCode());
 
